@@ -243,11 +243,11 @@ namespace UnityEngine
         {
             if (m_Destroyed) { return; }
             if (activeInHierarchy) { DeactivateTree(); }
+            m_Destroyed = true;
             foreach (Transform child in m_Transform.m_Children.ToArray()) { child.gameObject.DestroyNow(); }
             foreach (Component c in m_Components.ToArray()) { c.DestroyNow(); }
             if (m_Transform.m_Parent != null) { m_Transform.m_Parent.m_Children.Remove(m_Transform); }
             m_Transform.m_Parent = null;
-            m_Destroyed = true;
             Engine.Unregister(this);
         }
 
