@@ -77,7 +77,8 @@ namespace UnityEngine
         {
             foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
             {
-                if (asm.IsDynamic) { continue; }
+                // Only assemblies that reference the engine can carry the attribute (others may not even load their attributes).
+                if (asm.IsDynamic || (asm != typeof(Engine).Assembly && !Array.Exists(asm.GetReferencedAssemblies(), n => n.Name == typeof(Engine).Assembly.GetName().Name))) { continue; }
                 Type[] types;
                 try { types = asm.GetTypes(); } catch (ReflectionTypeLoadException e) { types = Array.FindAll(e.Types, t => t != null); }
                 foreach (Type t in types)
