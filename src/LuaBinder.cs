@@ -1,0 +1,16 @@
+using LuaInterface;
+
+/// <summary>
+/// Registers every wrap into the Lua state.
+/// </summary>
+public static class LuaBinder
+{
+    public static void Bind(LuaState L)
+    {
+        NotifySystemWrap.Register(L);
+        tzAdSdkWrap.Register(L);
+        tzAdCallbackWrap.Register(L);
+        MonoSingleton_ProjectSettingWrap.Register(L);
+        ProjectSettingWrap.Register(L);
+    }
+}
