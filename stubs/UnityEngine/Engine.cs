@@ -95,7 +95,11 @@ namespace UnityEngine
         /// <summary>Empties the scene, coroutines, tweens and Time for the next run.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in s_GameObjects.ToArray()) { go.m_Destroyed = true; }
+            foreach (GameObject go in s_GameObjects.ToArray())
+            {
+                go.m_Destroyed = true;
+                foreach (Component c in go.m_Components) { c.m_Destroyed = true; }
+            }
             s_GameObjects.Clear();
             s_Behaviours.Clear();
             s_Coroutines.Clear();
