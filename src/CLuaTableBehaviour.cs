@@ -33,6 +33,11 @@ public class CLuaTableBehaviour : MonoBehaviour
                 lua.Require(m_strLuaFileName);
             }
             m_luaTable = lua.GetTable(m_strLuaFileName);
+            if (m_luaTable == null)
+            {
+                Debug.LogError("Lua table not found: " + m_strLuaFileName);
+                return;
+            }
             if (!m_IsStatic)
             {
                 m_luaTable = (LuaTable)m_luaTable.GetLuaFunction("New").Call()[0];
@@ -44,7 +49,7 @@ public class CLuaTableBehaviour : MonoBehaviour
         }
         catch (Exception e)
         {
-            Debug.LogError("Lua table " + m_strLuaFileName + ": " + e.Message);
+            Debug.LogError(e.Message);
             return;
         }
         CallLua("Awake", gameObject);
