@@ -9,8 +9,9 @@ public class LuaStartTests
     [Fact]
     public void StartRunsMainLuaMainFromTheDataFolder()
     {
-        LuaTest.Start("require 'Greet'\nfunction Main() print('Main', Greet.who, 1, nil) end", ("Greet", "Greet = {who = 'here'}"));
-        Assert.Equal(new[] { "Main\there\t1\tnil" }, LuaTest.Log);
+        LuaTest.Prepare("require 'Greet'\nfunction Main() print('Main', Greet.who, 1, nil) end", ("Greet", "Greet = {who = 'here'}"));
+        Assert.Equal(0, Program.Main(new[] { LuaTest.DataPath }));
+        Assert.Equal("Main\there\t1\tnil", LuaTest.Log[0]);
     }
 
     [Fact]

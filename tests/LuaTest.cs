@@ -10,7 +10,7 @@ using UnityEngine;
 static class LuaTest
 {
     public static readonly List<string> Log = new List<string>();
-    static readonly string s_DataPath = Path.Combine(Path.GetTempPath(), "lua-tests-" + System.Environment.ProcessId);
+    public static readonly string DataPath = Path.Combine(Path.GetTempPath(), "lua-tests-" + System.Environment.ProcessId);
 
     static LuaTest()
     {
@@ -20,21 +20,27 @@ static class LuaTest
     /// <summary>Starts with the given Main.lua (null: none) and other Lua files; returns LuaManager's state.</summary>
     public static LuaState Start(string mainLua = "function Main() end", params (string name, string code)[] files)
     {
-        Engine.Reset();
-        NotifySystem.RemoveAll();
-        if (Directory.Exists(s_DataPath)) { Directory.Delete(s_DataPath, true); }
-        Directory.CreateDirectory(Path.Combine(s_DataPath, "Lua"));
-        if (mainLua != null) { WriteLua("Main", mainLua); }
-        foreach (var f in files) { WriteLua(f.name, f.code); }
-        Application.dataPath = s_DataPath;
-        Log.Clear();
+        Prepare(mainLua, files);
         new GameObject("LuaManager").AddComponent<LuaManager>();
         return LuaManager.GetInstance().luaState;
+    }
+
+    /// <summary>Resets the engine and the message bus, and writes a fresh data folder.</summary>
+    public static void Prepare(string mainLua, params (string name, string code)[] files)
+    {
+        Engine.Reset();
+        NotifySystem.RemoveAll();
+        if (Directory.Exists(DataPath)) { Directory.Delete(DataPath, true); }
+        Directory.CreateDirectory(Path.Combine(DataPath, "Lua"));
+        if (mainLua != null) { WriteLua("Main", mainLua); }
+        foreach (var f in files) { WriteLua(f.name, f.code); }
+        Application.dataPath = DataPath;
+        Log.Clear();
     }
 
     /// <summary>Writes Lua/name.lua in the data folder.</summary>
     public static void WriteLua(string name, string code)
     {
-        File.WriteAllText(Path.Combine(s_DataPath, "Lua", name + ".lua"), code);
+        File.WriteAllText(Path.Combine(DataPath, "Lua", name + ".lua"), code);
     }
 }
