@@ -40,7 +40,7 @@ public class LuaWrapTests
             lua.DoString(@"
                 natives = {}
                 NotifySystem.Listening(4001, function(info) natives[#natives + 1] = tostring(info); last = info end)
-                assert(tzAdSdk.AD_PROVIDER_TYPE_ADMOB == 28 and tzAdSdk.AD_PROVIDER_TYPE_SMAATO_INTERSTITIAL == 1246)
+                assert(tostring(tzAdSdk.AD_PROVIDER_TYPE_ADMOB) == '28' and tzAdSdk.AD_PROVIDER_TYPE_SMAATO_INTERSTITIAL == 1246)
                 assert(tzAdSdk.AdProviderName(28) == 'Admob' and tzAdSdk.AdProviderName(110) == '110')
                 tzAdSdk.Initialize()
                 tzAdSdk.preloadAd(1, 1001)

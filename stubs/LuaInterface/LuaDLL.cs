@@ -36,7 +36,12 @@ namespace LuaInterface
         public static int lua_gettop(IntPtr L) { return Get(L).GetTop(); }
         public static void lua_pushboolean(IntPtr L, bool value) { Get(L).PushBoolean(value); }
         public static void lua_pushinteger(IntPtr L, long n) { Get(L).PushInteger(n); }
-        public static void lua_pushnumber(IntPtr L, double n) { Get(L).PushNumber(n); }
+        /// <summary>An integral value goes as a Lua integer, so it prints as ToLua's LuaJIT does ("28", not "28.0").</summary>
+        public static void lua_pushnumber(IntPtr L, double n)
+        {
+            if (Math.Floor(n) == n && Math.Abs(n) < 9007199254740992.0) { Get(L).PushInteger((long)n); }
+            else { Get(L).PushNumber(n); }
+        }
         public static void tolua_pushint64(IntPtr L, long n) { Get(L).PushInteger(n); }
 
         public static void lua_pushstring(IntPtr L, string s)

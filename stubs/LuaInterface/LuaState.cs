@@ -346,7 +346,7 @@ return wrap, newclass, function(t, k) return t[k] end, function(t, k, v) t[k] = 
 
         public void RegConstant(string name, double value)
         {
-            SetField(m_Table, name, () => m_Lua.PushNumber(value));
+            SetField(m_Table, name, () => LuaDLL.lua_pushnumber(m_L, value));
         }
 
         // Objects and delegates.

@@ -146,7 +146,7 @@ namespace LuaInterface
             for (int i = 0; i < keys.Length; i++)
             {
                 LuaDLL.lua_pushstring(L, keys[i]);
-                lua.PushNumber(values[i]);
+                LuaDLL.lua_pushnumber(L, values[i]);
                 lua.RawSet(-3);
             }
         }
@@ -164,8 +164,8 @@ namespace LuaInterface
                 case byte[] buf: lua.PushBuffer(buf); break;
                 case int i: lua.PushInteger(i); break;
                 case long l: lua.PushInteger(l); break;
-                case float f: lua.PushNumber(f); break;
-                case double d: lua.PushNumber(d); break;
+                case float f: LuaDLL.lua_pushnumber(L, f); break;
+                case double d: LuaDLL.lua_pushnumber(L, d); break;
                 case Vector2 v: PushTable(L, new[] { "x", "y" }, new[] { v.x, v.y }); break;
                 case Vector3 v: PushTable(L, new[] { "x", "y", "z" }, new[] { v.x, v.y, v.z }); break;
                 case Color c: PushTable(L, new[] { "r", "g", "b", "a" }, new[] { c.r, c.g, c.b, c.a }); break;
