@@ -23,6 +23,11 @@ public class CLuaTableBehaviour : MonoBehaviour
     public LuaTable m_luaTable;
     public FloatObject[] floatParams = new FloatObject[0];
 
+    /// <summary>
+    /// Static mode: sets the float params on the global table and calls name.Awake(gameObject).
+    /// Otherwise requires the file, makes the instance with New(), sets the params on it and
+    /// calls instance:Awake(gameObject). m_luaTable is the table that gets the calls.
+    /// </summary>
     public virtual void Awake()
     {
         LuaState lua = LuaManager.GetInstance().luaState;
