@@ -1,5 +1,6 @@
 // Stand-in for Unity's Application, Debug and Screen (with the one screen pixel buffer the renderer clears).
 using System;
+using System.Net.NetworkInformation;
 
 namespace UnityEngine
 {
@@ -12,6 +13,17 @@ namespace UnityEngine
         Exception
     }
 
+    public enum RuntimePlatform
+    {
+        LinuxPlayer = 13
+    }
+
+    public enum NetworkReachability
+    {
+        NotReachable = 0,
+        ReachableViaLocalAreaNetwork = 2
+    }
+
     public static class Application
     {
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
@@ -20,6 +32,18 @@ namespace UnityEngine
         public static string dataPath = "Assets";
 
         public static event LogCallback logMessageReceived;
+
+        /// <summary>Where this player runs: this machine (Linux), not the game's Android target.</summary>
+        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+
+        /// <summary>The player settings' bundle version (Unity's default).</summary>
+        public static string version { get { return "1.0"; } }
+
+        /// <summary>Whether this machine has a working network interface.</summary>
+        public static NetworkReachability internetReachability
+        {
+            get { return NetworkInterface.GetIsNetworkAvailable() ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable; }
+        }
 
         internal static void Log(string message, LogType type)
         {
