@@ -14,5 +14,6 @@ public static class LuaBinder
         ProjectSettingWrap.Register(L);
         GradientColorWrap.Register(L);
         RadioButtonWrap.Register(L);
+        MiscUtilsWrap.Register(L);
     }
 }
