@@ -118,4 +118,54 @@ public class LuaWrapTests
         Object.DestroyImmediate(b);
         Assert.Equal(new object[] { true, null }, lua.GetFunction("eq").Call(a));
     }
+
+    [Fact]
+    public void GradientColorAndRadioButtonFromLua()
+    {
+        LuaState lua = LuaTest.Start();
+        var image = new GameObject("Bar", typeof(RectTransform)).AddComponent<UnityEngine.UI.Image>();
+        var gradient = image.gameObject.AddComponent<GradientColor>();
+        var radio = new GameObject("Radio", typeof(RectTransform)).AddComponent<RadioButton>();
+        var vh = new UnityEngine.UI.VertexHelper();
+        foreach (float y in new[] { 0f, 10f, 10f }) { vh.AddVert(new UIVertex { position = new Vector3(y, y, 0f), color = Color.white }); }
+        vh.AddTriangle(0, 1, 2);
+        lua.DoString(@"
+            function Test(g, r, on, off, both, vh, mesh, click)
+                assert(g.IsBeAffectedBySelfColor and g.IsGradientAlpha and g.ColorTop.r == 1 and g.ColorBottom.r == 0)
+                g.Direction = both
+                g.ColorTop = {r = 1, g = 0, b = 0, a = 1}
+                g.ColorBottom = {r = 0, g = 0, b = 1, a = 1}
+                g.ColorLeft = {r = 1, g = 1, b = 1, a = 1}
+                g.ColorRight = {r = 1, g = 1, b = 1, a = 1}
+                g.IsBeAffectedBySelfColor = false
+                g.IsGradientAlpha = false
+                assert(g.Direction ~= nil and g.ColorTop.r == 1 and g.ColorBottom.b == 1 and g.ColorLeft.g == 1 and g.ColorRight.b == 1)
+                assert(not g.IsBeAffectedBySelfColor and not g.IsGradientAlpha and g == g and g ~= r)
+                g:ModifyMesh(vh)
+                g:ModifyMesh(mesh)
+                g:Refresh()
+                assert(not pcall(g.ModifyMesh, g, 1) and not pcall(function() g.IsGradientAlpha = 1 end))
+                r.TrueOption = on
+                r.FalseOption = off
+                assert(r.TrueOption == on and r.FalseOption == off and not r.IsTrue)
+                seen = {}
+                r.OnValueChanged = function(v) seen[#seen + 1] = v end
+                r:OnPointerClick(click)
+                r:OnPointerClick(click)
+                r.IsTrue = true
+                assert(seen[1] == true and seen[2] == false and seen[3] == true and r.IsTrue and r.OnValueChanged ~= nil)
+            end");
+        var on = new GameObject("On");
+        var off = new GameObject("Off");
+        lua.GetFunction("Test").Call(gradient, radio, on, off, GradientColor.DIRECTION.Both, vh, new Mesh(),
+            new UnityEngine.EventSystems.PointerEventData());
+        Assert.Equal(GradientColor.DIRECTION.Both, gradient.Direction);
+        var stream = new System.Collections.Generic.List<UIVertex>();
+        vh.GetUIVertexStream(stream);
+        Assert.Equal(new Color32(0, 0, 255, 255).ToString(), stream[0].color.ToString());
+        Assert.Equal(new Color32(255, 0, 0, 255).ToString(), stream[1].color.ToString());
+        Engine.Step();
+        Assert.Equal(new Color32(255, 0, 0, 255).ToString(), image.canvasRenderer.vertices[1].color.ToString());
+        Assert.True(on.activeSelf && !off.activeSelf);
+    }
 }
