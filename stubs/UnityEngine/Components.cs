@@ -6,6 +6,7 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
+        public RenderTexture targetTexture;
 
         /// <summary>The first enabled camera tagged "MainCamera".</summary>
         public static Camera main

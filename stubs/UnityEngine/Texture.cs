@@ -53,6 +53,9 @@ namespace UnityEngine
             for (int i = 0; i < colors.Length; i++) { m_Pixels[i] = Stored(colors[i]); }
         }
 
+        public Color32[] GetPixels32() { return Array.ConvertAll(m_Pixels, c => (Color32)c); }
+        public void SetPixels32(Color32[] colors) { SetPixels(Array.ConvertAll(colors, c => (Color)c)); }
+
         /// <summary>A format without alpha keeps every pixel opaque.</summary>
         Color Stored(Color c)
         {
