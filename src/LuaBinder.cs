@@ -12,5 +12,6 @@ public static class LuaBinder
         tzAdCallbackWrap.Register(L);
         MonoSingleton_ProjectSettingWrap.Register(L);
         ProjectSettingWrap.Register(L);
+        UIUtilsWrap.Register(L);
     }
 }

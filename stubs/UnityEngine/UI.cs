@@ -17,6 +17,14 @@ namespace UnityEngine
     {
         public Texture2D texture { get; internal set; }
         public Rect rect { get; internal set; }
+        /// <summary>The pivot in pixels from the rect's lower left corner.</summary>
+        public Vector2 pivot { get; internal set; }
+
+        /// <summary>A sprite over rect of texture; pivot is a fraction of the rect.</summary>
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
+        {
+            return new Sprite { texture = texture, rect = rect, pivot = Vector2.Scale(pivot, rect.size) };
+        }
     }
 
     /// <summary>
@@ -180,6 +188,15 @@ namespace UnityEngine.UI
                 m_OverrideSprite = value;
                 SetVerticesDirty();
             }
+        }
+
+        /// <summary>Sizes the rect to the sprite's pixels (100 pixels per unit on a reference canvas).</summary>
+        public void SetNativeSize()
+        {
+            if (overrideSprite == null) { return; }
+            rectTransform.anchorMax = rectTransform.anchorMin;
+            rectTransform.sizeDelta = overrideSprite.rect.size;
+            SetVerticesDirty();
         }
 
         protected override void OnPopulateMesh(VertexHelper vh)
