@@ -12,6 +12,8 @@ public static class LuaBinder
         tzAdCallbackWrap.Register(L);
         MonoSingleton_ProjectSettingWrap.Register(L);
         ProjectSettingWrap.Register(L);
+        GradientColorWrap.Register(L);
+        RadioButtonWrap.Register(L);
         UIUtilsWrap.Register(L);
     }
 }

@@ -1,4 +1,3 @@
-using System.IO;
 using LuaInterface;
 using UnityEngine;
 using UnityEngine.UI;
@@ -9,16 +8,7 @@ public class UIUtilsTests
 {
     readonly LuaState m_Lua;
 
-    public UIUtilsTests()
-    {
-        if (LuaManager.GetInstance() != null) { Object.DestroyImmediate(LuaManager.GetInstance().gameObject); }
-        Engine.Reset();
-        string data = Path.Combine(Path.GetTempPath(), "uiutils-tests");
-        Directory.CreateDirectory(Path.Combine(data, "Lua"));
-        File.WriteAllText(Path.Combine(data, "Lua", "Main.lua"), "function Main() end");
-        Application.dataPath = data;
-        m_Lua = new GameObject("Main", typeof(LuaManager)).GetComponent<LuaManager>().luaState;
-    }
+    public UIUtilsTests() { m_Lua = LuaTest.Start(); }
 
     /// <summary>Runs body as a Lua function of (a, b, c, d) and returns what it returns.</summary>
     object[] Lua(string body, params object[] args)
