@@ -108,6 +108,9 @@ public static class UIUtils
         return new Rect(pos - Vector2.Scale(rectTrans.pivot, size), size);
     }
 
+    /// <summary>
+    /// Destroys every child of t (at the end of the frame).
+    /// </summary>
     public static void DestroyChildren(Transform t)
     {
         foreach (Transform child in t)
@@ -116,6 +119,9 @@ public static class UIUtils
         }
     }
 
+    /// <summary>
+    /// Shows or hides each child of t.
+    /// </summary>
     public static void SetAllChildrenActive(Transform t, bool active)
     {
         foreach (Transform child in t)
@@ -189,6 +195,9 @@ public static class UIUtils
         return img;
     }
 
+    /// <summary>
+    /// The unit vector at degrees counter-clockwise from the x axis.
+    /// </summary>
     public static Vector2 AngleToVector2D(float degrees)
     {
         float rad = degrees * Mathf.Deg2Rad;

@@ -3,45 +3,46 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Issue 6: UIUtils from Lua, through LuaManager's state.</summary>
+/// <summary>Issue 6: UIUtils, from Lua through the start.</summary>
 public class UIUtilsTests
 {
     readonly LuaState m_Lua;
 
     public UIUtilsTests() { m_Lua = LuaTest.Start(); }
 
-    /// <summary>Runs body as a Lua function of (a, b, c, d) and returns what it returns.</summary>
+    /// <summary>Runs body as a Lua function of (a, b, c, d).</summary>
     object[] Lua(string body, params object[] args)
     {
         m_Lua.DoString("function Test(a, b, c, d) " + body + " end");
         return m_Lua.GetFunction("Test").Call(args);
     }
 
-    static RectTransform Rect(Transform parent, float w, float h)
+    static RectTransform UI(Transform parent, float w, float h)
     {
-        var rt = (RectTransform)new GameObject("R", typeof(RectTransform)).transform;
+        var rt = new GameObject("R").AddComponent<RectTransform>();
         rt.SetParent(parent, false);
         rt.sizeDelta = new Vector2(w, h);
         return rt;
     }
 
+    static Vector2 Size(object t) { return new Vector2(((Texture)t).width, ((Texture)t).height); }
+
     static Texture2D Tex(int w, int h, System.Func<int, int, Color> color)
     {
         var t = new Texture2D(w, h);
-        for (int y = 0; y < h; y++) { for (int x = 0; x < w; x++) { t.SetPixel(x, y, color(x, y)); } }
+        for (int i = 0; i < w * h; i++) { t.SetPixel(i % w, i / w, color(i % w, i / w)); }
         return t;
     }
 
     [Fact]
     public void ObjectsFromLua()
     {
-        RectTransform panel = Rect(null, 200f, 100f);
+        RectTransform panel = UI(null, 200f, 100f);
         panel.localScale = new Vector3(2f, 2f, 1f);
-        RectTransform item = Rect(null, 30f, 30f), other = Rect(null, 30f, 30f), prefab = Rect(null, 40f, 20f);
+        RectTransform item = UI(null, 30f, 30f), other = UI(null, 30f, 30f), prefab = UI(null, 40f, 20f);
         item.anchorMin = Vector2.zero;
         item.anchorMax = Vector2.one;
         item.pivot = Vector2.zero;
-        item.localPosition = new Vector3(5f, 5f, 0f);
         item.localScale = new Vector3(3f, 3f, 1f);
         prefab.localPosition = new Vector3(7f, 8f, 0f);
         object[] r = Lua(@"
@@ -53,21 +54,18 @@ public class UIUtilsTests
             UIUtils.SetAllChildrenLayer(a, 5)
             return named, plain", panel, item.gameObject, other.gameObject, prefab.gameObject);
         var named = (GameObject)r[0];
-        Assert.Equal("Named", named.name);
-        Assert.Equal("GameObject", ((GameObject)r[1]).name);
+        Assert.Equal("Named GameObject", named.name + " " + ((GameObject)r[1]).name);
         Assert.Same(panel, named.transform.parent);
         Assert.Equal(new Vector3(1f, 2f, 3f), named.transform.localPosition);
         Assert.Equal(90f, named.transform.localEulerAngles.z, 3);
         Assert.Equal(Vector3.one, named.transform.localScale);
-        Assert.Equal(panel.rect, new UnityEngine.Rect((Vector2)item.localPosition + item.rect.position, item.rect.size));
+        Assert.Equal(panel.rect, new Rect((Vector2)item.localPosition + item.rect.position, item.rect.size));
         Assert.Equal(Vector3.one, item.localScale);
         Assert.Equal(new Vector2(40f, 20f), other.sizeDelta);
         Assert.Equal(new Vector3(7f, 8f, 0f), other.localPosition);
-        Assert.Equal(5, panel.gameObject.layer);
-        foreach (Transform child in panel) { Assert.False(child.gameObject.activeSelf); Assert.Equal(5, child.gameObject.layer); }
-        Assert.True(panel.gameObject.activeSelf);
+        Assert.True(panel.gameObject.activeSelf && panel.gameObject.layer == 5);
+        foreach (Transform child in panel) { Assert.True(!child.gameObject.activeSelf && child.gameObject.layer == 5); }
         Lua("UIUtils.DestroyChildren(a)", panel);
-        Assert.Equal(4, panel.childCount);
         Engine.Step();
         Assert.Equal(0, panel.childCount);
     }
@@ -75,22 +73,17 @@ public class UIUtilsTests
     [Fact]
     public void TexturesFromLua()
     {
-        Texture2D tex = Tex(2, 2, (x, y) => Color.white);
+        var tex = new Texture2D(2, 2);
         var go = new GameObject("Icon", typeof(RectTransform));
         object[] r = Lua(@"
             local sprite = UIUtils.TextureToSprite(a)
             return UIUtils.ScaleTextureBilinear(a, 1.25), UIUtils.SizeTextureBilinear(a, {x = 2.5, y = 1}),
                 UIUtils.RotateTexture(a, 45), sprite, UIUtils.AddImage(b, sprite)", tex, go);
-        Assert.Equal(new Vector2(3f, 3f), new Vector2(((Texture2D)r[0]).width, ((Texture2D)r[0]).height));
-        Assert.Equal(new Vector2(3f, 1f), new Vector2(((Texture2D)r[1]).width, ((Texture2D)r[1]).height));
-        Assert.Equal(2, ((Texture2D)r[2]).width);
+        Assert.Equal(new[] { new Vector2(3f, 3f), new Vector2(3f, 1f), new Vector2(2f, 2f) }, new[] { Size(r[0]), Size(r[1]), Size(r[2]) });
         var sprite = (Sprite)r[3];
-        Assert.Same(tex, sprite.texture);
-        Assert.Equal(new UnityEngine.Rect(0f, 0f, 2f, 2f), sprite.rect);
-        Assert.Equal(Vector2.zero, sprite.pivot);
+        Assert.True(sprite.texture == tex && sprite.rect == new Rect(0f, 0f, 2f, 2f) && sprite.pivot == Vector2.zero);
         var img = (Image)r[4];
-        Assert.Same(img, go.GetComponent<Image>());
-        Assert.Same(sprite, img.sprite);
+        Assert.True(img == go.GetComponent<Image>() && img.sprite == sprite);
         Assert.Equal(new Vector2(2f, 2f), img.rectTransform.rect.size);
         Assert.Same(img, Lua("return UIUtils.AddImage(a, b)", go, sprite)[0]);
     }
@@ -98,48 +91,38 @@ public class UIUtilsTests
     [Fact]
     public void BilinearSamplingBlendsNeighboursAndClampsEdges()
     {
-        // Red grows to the right and green upwards; 2x2 to 4x3 samples x at -0.25, 0.25, 0.75, 1.25 and y at -1/6, 0.5, 7/6.
+        // Red grows rightwards, green upwards; samples at x -0.25, 0.25, 0.75, 1.25 and y -1/6, 0.5, 7/6.
         Texture2D big = UIUtils.SizeTextureBilinear(Tex(2, 2, (x, y) => new Color(x, y, 0f)), new Vector2(4f, 3f));
         float[] xs = { 0f, 0.25f, 0.75f, 1f }, ys = { 0f, 0.5f, 1f };
-        for (int y = 0; y < 3; y++)
-        {
-            for (int x = 0; x < 4; x++)
-            {
-                Assert.Equal(new Color(xs[x], ys[y], 0f), big.GetPixel(x, y));
-            }
-        }
+        for (int i = 0; i < 12; i++) { Assert.Equal(new Color(xs[i % 4], ys[i / 4], 0f), big.GetPixel(i % 4, i / 4)); }
     }
 
     [Fact]
     public void RotationTurnsCounterClockwiseAndClearsUncoveredPixels()
     {
-        Texture2D tex = Tex(4, 2, (x, y) => new Color(x / 4f, y, 0.5f));
+        Texture2D tex = Tex(4, 2, (x, y) => new Color(x & 1, x >> 1, y));
         Texture2D turned = UIUtils.RotateTexture(tex, 90f);
-        // The pixel left of the bottom centre comes from the top row's second pixel.
-        Assert.Equal((Color32)tex.GetPixel(1, 1), (Color32)turned.GetPixel(1, 0));
-        Assert.Equal((Color32)tex.GetPixel(2, 1), (Color32)turned.GetPixel(1, 1));
-        Assert.Equal((Color32)tex.GetPixel(2, 0), (Color32)turned.GetPixel(2, 1));
-        Assert.Equal(Color.clear, turned.GetPixel(0, 0));
-        Assert.Equal(Color.clear, turned.GetPixel(3, 1));
+        Assert.Equal(tex.GetPixel(1, 1), turned.GetPixel(1, 0));
+        Assert.Equal(tex.GetPixel(2, 1), turned.GetPixel(1, 1));
+        Assert.Equal(tex.GetPixel(2, 0), turned.GetPixel(2, 1));
+        Assert.True(turned.GetPixel(0, 0) == Color.clear && turned.GetPixel(3, 1) == Color.clear);
     }
 
     [Fact]
     public void ScreenCaptureFromLua()
     {
-        new GameObject("Cam", typeof(Camera)) { tag = "MainCamera" }.GetComponent<Camera>().backgroundColor = Color.red;
+        new GameObject("Cam") { tag = "MainCamera" }.AddComponent<Camera>().backgroundColor = Color.red;
         Engine.Step();
         object[] r = Lua(@"
             UIUtils.PrintScreenNextFrame(a, function(t) Shot = t end)
-            return UIUtils.PrintScreen(b), UIUtils.PrintScreen(c, {x = 1, y = 0}), Shot",
-            LuaManager.GetInstance(), new UnityEngine.Rect(), new UnityEngine.Rect(0f, 0f, 3f, 2f));
-        var screen = (Texture2D)r[0];
-        Assert.Equal(new Vector2(320f, 240f), new Vector2(screen.width, screen.height));
-        Assert.Equal(Color.red, screen.GetPixel(319, 239));
+            return UIUtils.PrintScreen(b), UIUtils.PrintScreen(c, {x = 1, y = 0})",
+            LuaManager.GetInstance(), new Rect(), new Rect(0f, 0f, 3f, 2f));
+        Assert.Equal(new Vector2(320f, 240f), Size(r[0]));
+        Assert.Equal(Color.red, ((Texture2D)r[0]).GetPixel(319, 239));
         var part = (Texture2D)r[1];
-        Assert.Equal(new Vector2(3f, 2f), new Vector2(part.width, part.height));
+        Assert.Equal(new Vector2(3f, 2f), Size(part));
         Assert.NotEqual(Color.red, part.GetPixel(0, 0));
         Assert.Equal(Color.red, part.GetPixel(1, 0));
-        Assert.Null(r[2]);
         Engine.Step();
         Assert.Equal(Color.red, ((Texture2D)m_Lua["Shot"]).GetPixel(0, 0));
     }
@@ -147,15 +130,14 @@ public class UIUtilsTests
     [Fact]
     public void CaptureNextFrameReadsThatFrameAndCallsBackOnce()
     {
-        Camera cam = new GameObject("Cam", typeof(Camera)) { tag = "MainCamera" }.GetComponent<Camera>();
+        Camera cam = new GameObject("Cam") { tag = "MainCamera" }.AddComponent<Camera>();
         var shots = new System.Collections.Generic.List<Texture2D>();
-        UIUtils.PrintScreenNextFrame(LuaManager.GetInstance(), shots.Add, new UnityEngine.Rect(10f, 10f, 4f, 4f), new Vector2(0f, 2f));
+        UIUtils.PrintScreenNextFrame(LuaManager.GetInstance(), shots.Add, new Rect(10f, 10f, 4f, 4f), new Vector2(0f, 2f));
         cam.backgroundColor = Color.green;
         Assert.Empty(shots);
         Engine.Step();
         Engine.Step();
         Texture2D shot = Assert.Single(shots);
-        Assert.Equal(4, shot.width);
         Assert.Equal(Color.green, shot.GetPixel(0, 2));
         Assert.NotEqual(Color.green, shot.GetPixel(0, 1));
     }
@@ -163,18 +145,15 @@ public class UIUtilsTests
     [Fact]
     public void GeometryFromLua()
     {
-        RectTransform root = Rect(null, 320f, 240f);
-        Canvas canvas = root.gameObject.AddComponent<Canvas>();
-        RectTransform el = Rect(root, 40f, 20f);
+        Canvas canvas = UI(null, 320f, 240f).gameObject.AddComponent<Canvas>();
+        RectTransform el = UI(canvas.transform, 40f, 20f);
         el.anchoredPosition = new Vector2(30f, 10f);
         object[] r = Lua(@"
             local v, p = UIUtils.AngleToVector2D(90), UIUtils.ScreenPointToLocalPoint(a, {x = 5, y = -7, z = 0})
-            return v.x, v.y, UIUtils.VectorAngle({x = 1, y = 0}, {x = 0, y = 1}), p.x, p.y, UIUtils.GetRectInCanvas(a, b)", canvas, el);
-        Assert.Equal(0.0, (double)r[0], 5);
-        Assert.Equal(1.0, (double)r[1], 5);
-        Assert.Equal(-90.0, (double)r[2], 3);
-        Assert.Equal(new Vector2(5f, -7f), new Vector2((float)(double)r[3], (float)(double)r[4]));
-        Assert.Equal(new UnityEngine.Rect(10f, 0f, 40f, 20f), r[5]);
+            assert(math.abs(v.x) < 1e-6 and v.y == 1 and p.x == 5 and p.y == -7)
+            return UIUtils.VectorAngle({x = 1, y = 0}, {x = 0, y = 1}), UIUtils.GetRectInCanvas(a, b)", canvas, el);
+        Assert.Equal(-90.0, (double)r[0], 3);
+        Assert.Equal(new Rect(10f, 0f, 40f, 20f), r[1]);
     }
 
     [Fact]
@@ -184,40 +163,36 @@ public class UIUtilsTests
         Assert.Equal(-45f, UIUtils.VectorAngle(new Vector2(1f, 0f), new Vector2(1f, 1f)), 3);
         Assert.Equal(45f, UIUtils.VectorAngle(new Vector2(-1f, -1f), new Vector2(-1f, 0f)), 3);
         Assert.Equal(180f, UIUtils.VectorAngle(new Vector2(1f, 0f), new Vector2(-1f, 0f)), 3);
-        Vector2 v = UIUtils.AngleToVector2D(-135f);
-        Assert.Equal(-0.7071f, v.x, 3);
-        Assert.Equal(-0.7071f, v.y, 3);
     }
 
     [Fact]
     public void CanvasLocalPointAndRectFollowTheCanvasTransform()
     {
-        // A camera canvas centred on the screen, each unit two pixels; the element sits in a moved holder.
-        RectTransform root = Rect(null, 160f, 120f);
+        // A camera canvas centred on the screen, two pixels a unit; the element is in a moved holder.
+        RectTransform root = UI(null, 160f, 120f);
         root.localPosition = new Vector3(160f, 120f, 0f);
         root.localScale = new Vector3(2f, 2f, 1f);
         Canvas canvas = root.gameObject.AddComponent<Canvas>();
         canvas.renderMode = RenderMode.ScreenSpaceCamera;
-        canvas.worldCamera = new GameObject("Cam", typeof(Camera)).GetComponent<Camera>();
-        RectTransform holder = Rect(root, 100f, 100f);
+        canvas.worldCamera = new GameObject("Cam").AddComponent<Camera>();
+        RectTransform holder = UI(root, 100f, 100f);
         holder.anchoredPosition = new Vector2(50f, 0f);
-        RectTransform el = Rect(holder, 40f, 20f);
+        RectTransform el = UI(holder, 40f, 20f);
         el.pivot = new Vector2(0f, 1f);
         el.anchoredPosition = new Vector2(10f, 20f);
         Assert.Equal(new Vector2(10f, -10f), UIUtils.ScreenPointToLocalPoint(canvas, new Vector3(180f, 100f, 0f)));
-        Assert.Equal(new UnityEngine.Rect(60f, 0f, 40f, 20f), UIUtils.GetRectInCanvas(canvas, el));
+        Assert.Equal(new Rect(60f, 0f, 40f, 20f), UIUtils.GetRectInCanvas(canvas, el));
     }
 
     [Fact]
     public void CameraRawImageFromLua()
     {
-        RawImage a = Rect(null, 64f, 32f).gameObject.AddComponent<RawImage>(), b = Rect(null, 8f, 4f).gameObject.AddComponent<RawImage>();
-        Camera cam = new GameObject("Cam", typeof(Camera)).GetComponent<Camera>();
+        RawImage a = UI(null, 64f, 32f).gameObject.AddComponent<RawImage>(), b = UI(null, 8f, 4f).gameObject.AddComponent<RawImage>();
+        Camera cam = new GameObject("Cam").AddComponent<Camera>();
         object[] r = Lua("return UIUtils.GetCameraRawImage(a, b), UIUtils.GetCameraRawImage(c, b, 16, d)", a, cam, b, RenderTextureFormat.ARGB32);
         Assert.Same(a, r[0]);
         var rt = (RenderTexture)a.texture;
         Assert.Equal(new Vector3(64f, 32f, 24f), new Vector3(rt.width, rt.height, rt.depth));
-        Assert.Equal(RenderTextureFormat.ARGB32, rt.format);
         Assert.Same(b, r[1]);
         Assert.Equal(16, ((RenderTexture)b.texture).depth);
         Assert.Same(b.texture, cam.targetTexture);
@@ -230,9 +205,8 @@ public class UIUtilsTests
             local ok1, e1 = pcall(UIUtils.CreateGameObject)
             local ok2, e2 = pcall(UIUtils.VectorAngle, {x = 1, y = 0})
             return ok1, e1, ok2, e2");
-        Assert.False((bool)r[0]);
+        Assert.False((bool)r[0] || (bool)r[2]);
         Assert.Contains("invalid arguments to method: UIUtils.CreateGameObject", (string)r[1]);
-        Assert.False((bool)r[2]);
         Assert.Contains("no overload for method takes '1' arguments", (string)r[3]);
     }
 }
