@@ -14,6 +14,7 @@ public static class LuaBinder
         ProjectSettingWrap.Register(L);
         GradientColorWrap.Register(L);
         RadioButtonWrap.Register(L);
+        MiscUtilsWrap.Register(L);
         UIUtilsWrap.Register(L);
     }
 }
