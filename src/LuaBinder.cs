@@ -15,5 +15,6 @@ public static class LuaBinder
         GradientColorWrap.Register(L);
         RadioButtonWrap.Register(L);
         MiscUtilsWrap.Register(L);
+        UIUtilsWrap.Register(L);
     }
 }
