@@ -12,5 +12,7 @@ public static class LuaBinder
         tzAdCallbackWrap.Register(L);
         MonoSingleton_ProjectSettingWrap.Register(L);
         ProjectSettingWrap.Register(L);
+        UILoopScrollViewWrap.Register(L);
+        FlipPageLoopScrollViewWrap.Register(L);
     }
 }

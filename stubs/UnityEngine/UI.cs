@@ -17,6 +17,8 @@ namespace UnityEngine
     {
         public Texture2D texture { get; internal set; }
         public Rect rect { get; internal set; }
+
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect }; }
     }
 
     /// <summary>
