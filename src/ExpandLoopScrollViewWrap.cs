@@ -44,48 +44,48 @@ public class ExpandLoopScrollViewWrap
 			if (num == 2 && TypeChecker.CheckTypes<Action<GameObject, GameObject, int, int>>(L, 2))
 			{
 				ExpandLoopScrollView expandLoopScrollView = (ExpandLoopScrollView)ToLua.CheckObject<ExpandLoopScrollView>(L, 1);
-				Action<GameObject, GameObject, int, int> updateExpandCell = (Action<GameObject, GameObject, int, int>)ToLua.ToObject(L, 2);
+				Action<GameObject, GameObject, int, int> updateExpandCell = (Action<GameObject, GameObject, int, int>)ToLua.CheckDelegate<Action<GameObject, GameObject, int, int>>(L, 2);
 				expandLoopScrollView.Init(updateExpandCell);
 				result = 0;
 			}
 			else if (num == 2 && TypeChecker.CheckTypes<Action<GameObject, int>>(L, 2))
 			{
 				ExpandLoopScrollView expandLoopScrollView2 = (ExpandLoopScrollView)ToLua.CheckObject<ExpandLoopScrollView>(L, 1);
-				Action<GameObject, int> updateCell = (Action<GameObject, int>)ToLua.ToObject(L, 2);
+				Action<GameObject, int> updateCell = (Action<GameObject, int>)ToLua.CheckDelegate<Action<GameObject, int>>(L, 2);
 				expandLoopScrollView2.Init(updateCell);
 				result = 0;
 			}
 			else if (num == 3 && TypeChecker.CheckTypes<Action<GameObject, GameObject, int, int>, Action<GameObject, GameObject, int, int>>(L, 2))
 			{
 				ExpandLoopScrollView expandLoopScrollView3 = (ExpandLoopScrollView)ToLua.CheckObject<ExpandLoopScrollView>(L, 1);
-				Action<GameObject, GameObject, int, int> updateCell2 = (Action<GameObject, GameObject, int, int>)ToLua.ToObject(L, 2);
-				Action<GameObject, GameObject, int, int> updateExpandCell2 = (Action<GameObject, GameObject, int, int>)ToLua.ToObject(L, 3);
+				Action<GameObject, GameObject, int, int> updateCell2 = (Action<GameObject, GameObject, int, int>)ToLua.CheckDelegate<Action<GameObject, GameObject, int, int>>(L, 2);
+				Action<GameObject, GameObject, int, int> updateExpandCell2 = (Action<GameObject, GameObject, int, int>)ToLua.CheckDelegate<Action<GameObject, GameObject, int, int>>(L, 3);
 				expandLoopScrollView3.Init(updateCell2, updateExpandCell2);
 				result = 0;
 			}
 			else if (num == 3 && TypeChecker.CheckTypes<Action<GameObject, int>, Action<GameObject, int>>(L, 2))
 			{
 				ExpandLoopScrollView expandLoopScrollView4 = (ExpandLoopScrollView)ToLua.CheckObject<ExpandLoopScrollView>(L, 1);
-				Action<GameObject, int> updateCell3 = (Action<GameObject, int>)ToLua.ToObject(L, 2);
-				Action<GameObject, int> updateExpandCell3 = (Action<GameObject, int>)ToLua.ToObject(L, 3);
+				Action<GameObject, int> updateCell3 = (Action<GameObject, int>)ToLua.CheckDelegate<Action<GameObject, int>>(L, 2);
+				Action<GameObject, int> updateExpandCell3 = (Action<GameObject, int>)ToLua.CheckDelegate<Action<GameObject, int>>(L, 3);
 				expandLoopScrollView4.Init(updateCell3, updateExpandCell3);
 				result = 0;
 			}
 			else if (num == 4 && TypeChecker.CheckTypes<Action<GameObject, GameObject, int, int>, Action<GameObject, GameObject, int, int>, Action<int, bool, GameObject>>(L, 2))
 			{
 				ExpandLoopScrollView expandLoopScrollView5 = (ExpandLoopScrollView)ToLua.CheckObject<ExpandLoopScrollView>(L, 1);
-				Action<GameObject, GameObject, int, int> updateCell4 = (Action<GameObject, GameObject, int, int>)ToLua.ToObject(L, 2);
-				Action<GameObject, GameObject, int, int> updateExpandCell4 = (Action<GameObject, GameObject, int, int>)ToLua.ToObject(L, 3);
-				Action<int, bool, GameObject> onExpand = (Action<int, bool, GameObject>)ToLua.ToObject(L, 4);
+				Action<GameObject, GameObject, int, int> updateCell4 = (Action<GameObject, GameObject, int, int>)ToLua.CheckDelegate<Action<GameObject, GameObject, int, int>>(L, 2);
+				Action<GameObject, GameObject, int, int> updateExpandCell4 = (Action<GameObject, GameObject, int, int>)ToLua.CheckDelegate<Action<GameObject, GameObject, int, int>>(L, 3);
+				Action<int, bool, GameObject> onExpand = (Action<int, bool, GameObject>)ToLua.CheckDelegate<Action<int, bool, GameObject>>(L, 4);
 				expandLoopScrollView5.Init(updateCell4, updateExpandCell4, onExpand);
 				result = 0;
 			}
 			else if (num == 4 && TypeChecker.CheckTypes<Action<GameObject, int>, Action<GameObject, int>, Action<int, bool, GameObject>>(L, 2))
 			{
 				ExpandLoopScrollView expandLoopScrollView6 = (ExpandLoopScrollView)ToLua.CheckObject<ExpandLoopScrollView>(L, 1);
-				Action<GameObject, int> updateCell5 = (Action<GameObject, int>)ToLua.ToObject(L, 2);
-				Action<GameObject, int> updateExpandCell5 = (Action<GameObject, int>)ToLua.ToObject(L, 3);
-				Action<int, bool, GameObject> onExpand2 = (Action<int, bool, GameObject>)ToLua.ToObject(L, 4);
+				Action<GameObject, int> updateCell5 = (Action<GameObject, int>)ToLua.CheckDelegate<Action<GameObject, int>>(L, 2);
+				Action<GameObject, int> updateExpandCell5 = (Action<GameObject, int>)ToLua.CheckDelegate<Action<GameObject, int>>(L, 3);
+				Action<int, bool, GameObject> onExpand2 = (Action<int, bool, GameObject>)ToLua.CheckDelegate<Action<int, bool, GameObject>>(L, 4);
 				expandLoopScrollView6.Init(updateCell5, updateExpandCell5, onExpand2);
 				result = 0;
 			}

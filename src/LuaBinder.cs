@@ -14,5 +14,7 @@ public static class LuaBinder
         ProjectSettingWrap.Register(L);
         UILoopScrollViewWrap.Register(L);
         FlipPageLoopScrollViewWrap.Register(L);
+        ExpandLoopScrollViewWrap.Register(L);
+        ExpandTipsLoopScrollViewWrap.Register(L);
     }
 }

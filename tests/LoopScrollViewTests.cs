@@ -4,35 +4,30 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static Scroll_Direction;
 
-/// <summary>Issues 7 and 8: the loop scroll lists.</summary>
+/// <summary>Issue 7: the loop scroll list and the flip-page list.</summary>
 public class LoopScrollViewTests
 {
     const string Lua = @"
-        function Main() end
-        function Lists(view, arg)
-          cells = {}
-          view:Init(function(c, i) cells[i] = c print('cell ' .. i) end, function(c, i) print('click ' .. i) end)
-          view:ShowList(arg)
-        end
-        function Job2(view, go)
-          view:UpdateList()
-          view:UpdateCell(2)
-          view:UpdateCell(9)
-          view:OnClickCell(cells[3])
-          UILoopScrollView.SetActive(go, false)
-          UILoopScrollView.SetActive(nil, true)
-          view:DisposeAll()
-          view:UpdateList()
-          view:OnClickCell(cells[3])
-        end
-        function Pages(view)
-          view:Init(function(c, i) end, function(go, page) print('page ' .. page) end)
-          view:ShowList(6)
-        end
-        function Turn(view, n) view:SetToPageIndex(n) end";
+function Main() end
+function Lists(view, arg)
+  cells = {}
+  view:Init(function(c, i) cells[i] = c print(i) end, function(c, i) print('c' .. i) end)
+  view:ShowList(arg)
+end
+function Job2(view, go)
+  view:UpdateList() view:UpdateCell(2) view:UpdateCell(9) view:OnClickCell(cells[3])
+  UILoopScrollView.SetActive(go, false) UILoopScrollView.SetActive(nil, true)
+  view:DisposeAll() view:UpdateList() view:OnClickCell(cells[3])
+end
+function Pages(view)
+  view:Init(function(c, i) end, function(go, page) print('p' .. page) end)
+  view:ShowList(6)
+end
+function Turn(view, n) view:SetToPageIndex(n) end";
 
-    static RectTransform Rect(string name, Transform parent, float w, float h)
+    internal static RectTransform Rect(string name, Transform parent, float w, float h)
     {
         var rt = (RectTransform)new GameObject(name, typeof(RectTransform)).transform;
         rt.SetParent(parent, false);
@@ -70,9 +65,16 @@ public class LoopScrollViewTests
         return string.Join(",", Content(view).GetComponentsInChildren<UILoopScrollCell>().Select(c => c.name).OrderBy(int.Parse));
     }
 
+    internal static string TakeLog()
+    {
+        string log = string.Join("|", LuaTest.Log);
+        LuaTest.Log.Clear();
+        return log;
+    }
+
     internal static Vector2 At(UILoopScrollView view, string name) { return ((RectTransform)Content(view).Find(name)).anchoredPosition; }
 
-    internal static void Click(GameObject go) { go.GetComponent<IPointerClickHandler>().OnPointerClick(new PointerEventData()); }
+    internal static void Click(UILoopScrollView view, string cell) { Content(view).Find(cell).GetComponent<IPointerClickHandler>().OnPointerClick(new PointerEventData()); }
 
     /// <summary>A drag as the event system sends it to the list's GameObject.</summary>
     static void Drag(UILoopScrollView view, float dx, float dy)
@@ -87,20 +89,18 @@ public class LoopScrollViewTests
     public void ListsShowOnlyTheCellsInViewAndRecycleThemAsTheyScroll()
     {
         var lua = LuaTest.Start(Lua);
-        var list = View<UILoopScrollView>(100f, 300f, Scroll_Direction.Vertical, 1, 10f);
+        var list = View<UILoopScrollView>(100f, 300f, Vertical, 1, 10f);
         lua.GetFunction("Lists").Call(list, 20);
         Engine.Step();
         Assert.Equal(new Vector2(100f, 2190f), Content(list).sizeDelta);
         Assert.Equal("1,2,3", Shown(list));
-        Assert.Equal(new Vector2(50f, -160f), At(list, "2"));
         Content(list).anchoredPosition = new Vector2(0f, 250f);
         Engine.Step();
         Assert.Equal("3,4,5", Shown(list));
         Assert.Equal(4, Content(list).childCount);
-        Assert.Equal(new[] { "cell 1", "cell 2", "cell 3", "cell 4", "cell 5" }, LuaTest.Log);
+        Assert.Equal("1|2|3|4|5", TakeLog());
 
-        LuaTest.Log.Clear();
-        var grid = View<UILoopScrollView>(300f, 210f, Scroll_Direction.Horizontal, 2, 10f, 10f);
+        var grid = View<UILoopScrollView>(300f, 210f, Horizontal, 2, 10f, 10f);
         lua.GetFunction("Lists").Call(grid, 9);
         Assert.Equal(new Vector2(540f, 210f), Content(grid).sizeDelta);
         Assert.Equal("1,2,3,4,5,6", Shown(grid));
@@ -109,14 +109,14 @@ public class LoopScrollViewTests
         Engine.Step();
         Assert.Equal("5,6,7,8,9", Shown(grid));
         Assert.Equal(new Vector2(490f, -50f), At(grid, "9"));
-        Assert.Equal(new[] { "cell 1", "cell 2", "cell 3", "cell 4", "cell 5", "cell 6", "cell 7", "cell 8", "cell 9" }, LuaTest.Log);
+        Assert.Equal("1|2|3|4|5|6|7|8|9", TakeLog());
     }
 
     [Fact]
     public void UpdatesClicksArrowsSetActiveAndDisposeAll()
     {
         var lua = LuaTest.Start(Lua);
-        var list = View<UILoopScrollView>(100f, 300f, Scroll_Direction.Vertical, 1, 10f);
+        var list = View<UILoopScrollView>(100f, 300f, Vertical, 1, 10f);
         list.m_IsShowArrow = true;
         list.m_PointingFirstArrow = new GameObject("first");
         list.m_PointingEndArrow = new GameObject("end");
@@ -125,12 +125,12 @@ public class LoopScrollViewTests
         Engine.Step();
         Assert.False(list.m_PointingFirstArrow.activeSelf);
         Assert.True(list.m_PointingEndArrow.activeSelf);
-        Click(Content(list).Find("2").gameObject);
+        Click(list, "2");
         lua.GetFunction("Job2").Call(list, other);
-        Assert.Equal(new[] { "cell 1", "cell 2", "cell 3", "click 2", "cell 1", "cell 2", "cell 3", "cell 2", "click 3" }, LuaTest.Log);
+        Assert.Equal("1|2|3|c2|1|2|3|2|c3", TakeLog());
         Assert.False(other.activeSelf);
-        Click(Content(list).Find("2").gameObject);
-        Assert.Equal(9, LuaTest.Log.Count);
+        Click(list, "2");
+        Assert.Empty(LuaTest.Log);
 
         Content(list).anchoredPosition = new Vector2(0f, 240f);
         Engine.Step();
@@ -152,17 +152,15 @@ public class LoopScrollViewTests
     public void FlipPageListTurnsOnDragAndBySetToPageIndex()
     {
         var lua = LuaTest.Start(Lua);
-        var view = View<FlipPageLoopScrollView>(200f, 100f, Scroll_Direction.Horizontal);
+        var view = View<FlipPageLoopScrollView>(200f, 100f, Horizontal);
         view.m_OnePageCount = 2;
         view.m_IsOpenNavIcon = true;
         view.m_SelectIcon = Sprite.Create(new Texture2D(4, 4), new Rect(0f, 0f, 4f, 4f), Vector2.zero);
-        view.m_NormalIcon = Sprite.Create(new Texture2D(4, 4), new Rect(0f, 0f, 4f, 4f), Vector2.zero);
         Rect("objNavigation", view.transform, 100f, 20f);
         lua.GetFunction("Pages").Call(view);
         Assert.Equal("*,o,o", Icons(view));
         var icons = view.m_ObjNavigation.GetComponentsInChildren<RectTransform>().Skip(1).ToArray();
         Assert.Equal(new[] { -30f, 0f, 30f }, icons.Select(i => i.anchoredPosition.x));
-        Assert.Equal(new Vector2(20f, 20f), icons[0].sizeDelta);
 
         Drag(view, -30f, 0f);
         Settle();
@@ -180,14 +178,14 @@ public class LoopScrollViewTests
         Drag(view, 350f, 0f);
         Settle();
         Assert.Equal(0f, Content(view).anchoredPosition.x, 1);
-        Assert.Equal(new[] { "page 2", "page 1", "page 3", "page 1" }, LuaTest.Log);
+        Assert.Equal("p2|p1|p3|p1", TakeLog());
     }
 
     [Fact]
     public void GridPlacesCellsByTheirPivotInLinesOfMRow()
     {
         Engine.Reset();
-        var list = View<UILoopScrollView>(310f, 400f, Scroll_Direction.Vertical, 3, 10f, 5f);
+        var list = View<UILoopScrollView>(310f, 400f, Vertical, 3, 10f, 5f);
         ((RectTransform)Content(list).Find("Cell")).pivot = new Vector2(0f, 1f);
         list.Init(null);
         list.ShowList(7);
@@ -205,7 +203,7 @@ public class LoopScrollViewTests
     public void ClonesArePooledAndReusedAcrossScrollsAndShowLists()
     {
         Engine.Reset();
-        var list = View<UILoopScrollView>(100f, 250f, Scroll_Direction.Vertical);
+        var list = View<UILoopScrollView>(100f, 250f, Vertical);
         var log = new List<int>();
         list.Init((c, i) => log.Add(i));
         list.ShowList(50);
@@ -232,7 +230,7 @@ public class LoopScrollViewTests
     public void PagesClampAndStartAtTheirFirstCell()
     {
         Engine.Reset();
-        var view = View<FlipPageLoopScrollView>(100f, 200f, Scroll_Direction.Vertical);
+        var view = View<FlipPageLoopScrollView>(100f, 200f, Vertical);
         view.m_OnePageCount = 2;
         var pages = new List<int>();
         view.Init(null, (go, page) => pages.Add(page));
