@@ -23,6 +23,11 @@ public class CLuaTableBehaviour : MonoBehaviour
     public LuaTable m_luaTable;
     public FloatObject[] floatParams = new FloatObject[0];
 
+    /// <summary>
+    /// Static mode: sets the float params on the global table and calls name.Awake(gameObject).
+    /// Otherwise requires the file, makes the instance with New(), sets the params on it and
+    /// calls instance:Awake(gameObject). m_luaTable is the table that gets the calls.
+    /// </summary>
     public virtual void Awake()
     {
         LuaState lua = LuaManager.GetInstance().luaState;
@@ -33,6 +38,11 @@ public class CLuaTableBehaviour : MonoBehaviour
                 lua.Require(m_strLuaFileName);
             }
             m_luaTable = lua.GetTable(m_strLuaFileName);
+            if (m_luaTable == null)
+            {
+                Debug.LogError("Lua table not found: " + m_strLuaFileName);
+                return;
+            }
             if (!m_IsStatic)
             {
                 m_luaTable = (LuaTable)m_luaTable.GetLuaFunction("New").Call()[0];
@@ -44,7 +54,7 @@ public class CLuaTableBehaviour : MonoBehaviour
         }
         catch (Exception e)
         {
-            Debug.LogError("Lua table " + m_strLuaFileName + ": " + e.Message);
+            Debug.LogError(e.Message);
             return;
         }
         CallLua("Awake", gameObject);

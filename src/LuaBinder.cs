@@ -16,5 +16,8 @@ public static class LuaBinder
         FlipPageLoopScrollViewWrap.Register(L);
         ExpandLoopScrollViewWrap.Register(L);
         ExpandTipsLoopScrollViewWrap.Register(L);
+        GradientColorWrap.Register(L);
+        RadioButtonWrap.Register(L);
+        MiscUtilsWrap.Register(L);
     }
 }
