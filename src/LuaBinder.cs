@@ -12,6 +12,10 @@ public static class LuaBinder
         tzAdCallbackWrap.Register(L);
         MonoSingleton_ProjectSettingWrap.Register(L);
         ProjectSettingWrap.Register(L);
+        UILoopScrollViewWrap.Register(L);
+        FlipPageLoopScrollViewWrap.Register(L);
+        ExpandLoopScrollViewWrap.Register(L);
+        ExpandTipsLoopScrollViewWrap.Register(L);
         GradientColorWrap.Register(L);
         RadioButtonWrap.Register(L);
         MiscUtilsWrap.Register(L);
