@@ -73,7 +73,6 @@ return wrap, newclass, function(t, k) return t[k] end, function(t, k, v) t[k] = 
         class ClassInfo
         {
             public Type baseType;
-            public int cls;
             public int mt;
         }
 
@@ -300,7 +299,6 @@ return wrap, newclass, function(t, k) return t[k] end, function(t, k, v) t[k] = 
             m_Class = new ClassInfo { baseType = baseType };
             m_Class.mt = NewClass(name ?? t.Name);
             SetGlobal(name ?? t.Name);
-            m_Class.cls = m_Table;
             m_Classes[t] = m_Class;
         }
 

@@ -42,8 +42,6 @@ namespace UnityEngine.UI
             m_Indices.AddRange(m.m_Indices);
         }
 
-        public int currentVertCount { get { return m_Vertices.Count; } }
-
         public void Clear()
         {
             m_Vertices.Clear();

@@ -27,9 +27,8 @@ namespace UnityEngine.UI
 
         public RectTransform content { get { return m_Content; } set { m_Content = value; } }
         public RectTransform viewport { get { return m_Viewport; } set { m_Viewport = value; } }
-        public bool horizontal { get { return m_Horizontal; } set { m_Horizontal = value; } }
         public bool vertical { get { return m_Vertical; } set { m_Vertical = value; } }
-        public ScrollRectEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
+        public ScrollRectEvent onValueChanged { get { return m_OnValueChanged; } }
 
         RectTransform viewRect { get { return m_Viewport != null ? m_Viewport : (RectTransform)transform; } }
 
@@ -74,11 +73,6 @@ namespace UnityEngine.UI
         public Vector2 normalizedPosition
         {
             get { return new Vector2(horizontalNormalizedPosition, verticalNormalizedPosition); }
-            set
-            {
-                SetNormalizedPosition(value.x, 0);
-                SetNormalizedPosition(value.y, 1);
-            }
         }
 
         /// <summary>0 when the content's left edge is at the view's left edge, 1 when the right edges meet.</summary>

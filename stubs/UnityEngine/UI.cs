@@ -62,7 +62,6 @@ namespace UnityEngine.UI
 {
     public interface IMeshModifier
     {
-        void ModifyMesh(Mesh mesh);
         void ModifyMesh(VertexHelper verts);
     }
 
@@ -165,7 +164,6 @@ namespace UnityEngine.UI
     public class Image : MaskableGraphic
     {
         [SerializeField] Sprite m_Sprite;
-        Sprite m_OverrideSprite;
 
         public Sprite sprite
         {
@@ -178,16 +176,10 @@ namespace UnityEngine.UI
             }
         }
 
-        /// <summary>The sprite drawn: the override when set, else sprite.</summary>
+        /// <summary>The sprite drawn: no override is ever set here, so sprite.</summary>
         public Sprite overrideSprite
         {
-            get { return m_OverrideSprite != null ? m_OverrideSprite : m_Sprite; }
-            set
-            {
-                if (ReferenceEquals(m_OverrideSprite, value)) { return; }
-                m_OverrideSprite = value;
-                SetVerticesDirty();
-            }
+            get { return m_Sprite; }
         }
 
         /// <summary>Sizes the rect to the sprite's pixels (100 pixels per unit on a reference canvas).</summary>
