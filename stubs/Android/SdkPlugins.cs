@@ -32,15 +32,13 @@ namespace com.renledex.tzadmod
         AndroidJavaProxy m_Callback;
 
         public string appType;
-        public bool isDebug;
-        public bool trackUser;
         public bool nativeShown;
 
-        tzAdSdk() { Engine.OnReset += () => { m_Loaded.Clear(); appType = null; isDebug = trackUser = nativeShown = false; }; }
+        tzAdSdk() { Engine.OnReset += () => { m_Loaded.Clear(); appType = null; nativeShown = false; }; }
 
         public void setCallback(AndroidJavaProxy callback) { m_Callback = callback; }
-        public void initSdk(string appType, bool isDebug) { this.appType = appType; this.isDebug = isDebug; }
-        public void setTrackUser(bool track) { trackUser = track; }
+        public void initSdk(string appType, bool isDebug) { this.appType = appType; }
+        public void setTrackUser(bool track) { }
         public bool isAdLoaded(int type) { return m_Loaded.Contains(type); }
 
         /// <summary>Codes of the type's block: 1000 for video (1), 2000 for interstitial.</summary>

@@ -18,7 +18,6 @@ namespace UnityEngine
 
         public void Call(string methodName, params object[] args) { Run(methodName, args); }
         public T Call<T>(string methodName, params object[] args) { return Result<T>(Run(methodName, args)); }
-        public void CallStatic(string methodName, params object[] args) { Run(methodName, args); }
         public T CallStatic<T>(string methodName, params object[] args) { return Result<T>(Run(methodName, args)); }
 
         object Run(string methodName, object[] args)
@@ -61,9 +60,7 @@ namespace UnityEngine
     /// <summary>A C# object implementing a Java interface: the Java side calls Invoke.</summary>
     public class AndroidJavaProxy
     {
-        public readonly string javaInterface;
-
-        public AndroidJavaProxy(string javaInterface) { this.javaInterface = javaInterface; }
+        public AndroidJavaProxy(string javaInterface) { }
 
         /// <summary>Calls this proxy's C# method of that name, as Unity does.</summary>
         public virtual object Invoke(string methodName, object[] args)

@@ -28,15 +28,7 @@ namespace UnityEngine
         public Color color = Color.white;
     }
 
-    public class AnimationEvent
-    {
-        public string functionName = "";
-        public string stringParameter = "";
-        public float floatParameter;
-        public int intParameter;
-        public Object objectReferenceParameter;
-        public float time;
-    }
+    public class AnimationEvent { }
 
     [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute { }
@@ -44,7 +36,6 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public class TooltipAttribute : Attribute
     {
-        public readonly string tooltip;
-        public TooltipAttribute(string tooltip) { this.tooltip = tooltip; }
+        public TooltipAttribute(string tooltip) { }
     }
 }

@@ -256,15 +256,12 @@ namespace UnityEngine
         public static float timeScale = 1f;
         public static int frameCount { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float time { get { return (float)s_Time; } }
-        public static float unscaledTime { get { return (float)s_Unscaled; } }
         public static float realtimeSinceStartup { get { return (float)s_Unscaled; } }
 
         internal static void Advance(float step)
         {
             frameCount++;
-            unscaledDeltaTime = step;
             deltaTime = step * timeScale;
             s_Unscaled = frameCount * (double)step;
             s_Time += (double)deltaTime;
@@ -274,22 +271,20 @@ namespace UnityEngine
         {
             s_Time = s_Unscaled = 0;
             frameCount = 0;
-            deltaTime = unscaledDeltaTime = 0f;
+            deltaTime = 0f;
             timeScale = 1f;
         }
     }
 
     public enum RuntimeInitializeLoadType
     {
-        AfterSceneLoad,
-        BeforeSceneLoad
+        AfterSceneLoad
     }
 
     [AttributeUsage(AttributeTargets.Method)]
     public class RuntimeInitializeOnLoadMethodAttribute : Attribute
     {
         public RuntimeInitializeLoadType loadType { get; private set; }
-        public RuntimeInitializeOnLoadMethodAttribute() : this(RuntimeInitializeLoadType.AfterSceneLoad) { }
         public RuntimeInitializeOnLoadMethodAttribute(RuntimeInitializeLoadType loadType) { this.loadType = loadType; }
     }
 }

@@ -8,14 +8,11 @@ namespace UnityEngine
 {
     public class Object
     {
-        static int s_NextId;
-        readonly int m_Id = ++s_NextId;
         string m_Name = "";
         internal bool m_Destroyed;
         internal bool m_DestroyPending;
 
         public virtual string name { get { return m_Name; } set { m_Name = value; } }
-        public int GetInstanceID() { return m_Id; }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.m_Destroyed; }
@@ -61,10 +58,7 @@ namespace UnityEngine
             return null;
         }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original, null); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Instantiate((Object)original, parent); }
-        public static Object Instantiate(Object original) { return Instantiate(original, null); }
 
         /// <summary>Clones a GameObject (or a component's GameObject) with its children and components.
         /// References between objects of the cloned hierarchy are pointed at the clones.</summary>
@@ -100,8 +94,7 @@ namespace UnityEngine
             }
         }
 
-        internal Object ShallowClone() { var c = (Object)MemberwiseClone(); c.SetNewIdentity(); return c; }
-        void SetNewIdentity() { typeof(Object).GetField("m_Id", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(this, ++s_NextId); }
+        internal Object ShallowClone() { return (Object)MemberwiseClone(); }
     }
 
     public sealed class GameObject : Object
@@ -113,7 +106,6 @@ namespace UnityEngine
         public int layer;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, new Type[0]) { }
 
         public GameObject(string name, params Type[] components)
@@ -130,10 +122,7 @@ namespace UnityEngine
             }
         }
 
-        GameObject(bool clone) { }
-
         public Transform transform { get { return m_Transform; } }
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return m_ActiveSelf; } }
 
         public bool activeInHierarchy
@@ -183,12 +172,6 @@ namespace UnityEngine
         }
 
         public T[] GetComponents<T>() { return m_Components.FindAll(c => c is T && !c.m_Destroyed).ConvertAll(c => (T)(object)c).ToArray(); }
-
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
-            return all.Length > 0 ? all[0] : default(T);
-        }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
@@ -286,15 +269,10 @@ namespace UnityEngine
         public GameObject gameObject { get { return m_GameObject; } }
         public Transform transform { get { return m_GameObject.transform; } }
         public override string name { get { return m_GameObject.name; } set { m_GameObject.name = value; } }
-        public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
-        public bool CompareTag(string t) { return m_GameObject.CompareTag(t); }
 
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
         public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive = false) { return m_GameObject.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
-        public void SendMessage(string methodName, object value = null) { m_GameObject.SendMessage(methodName, value); }
 
         internal virtual void Activate() { }
         internal virtual void Deactivate() { }
@@ -326,18 +304,6 @@ namespace UnityEngine
         bool m_Enabled = true;
         internal bool m_Awoken;
         internal bool m_IsEnabledNow;
-
-        public bool enabled
-        {
-            get { return m_Enabled; }
-            set
-            {
-                if (m_Enabled == value) { return; }
-                m_Enabled = value;
-                if (!m_GameObject.activeInHierarchy || !m_Awoken) { return; }
-                if (value) { Enable(); } else { Disable(); }
-            }
-        }
 
         public bool isActiveAndEnabled { get { return m_Enabled && m_GameObject.activeInHierarchy; } }
 
@@ -385,8 +351,6 @@ namespace UnityEngine
         internal bool m_Started;
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) { routine.Stop(); } }
-        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 
         internal override Component CloneFor(GameObject owner)
         {

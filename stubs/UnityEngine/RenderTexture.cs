@@ -9,11 +9,10 @@ namespace UnityEngine
     public class RenderTexture : Texture
     {
         public int depth { get; set; }
-        public RenderTextureFormat format { get; set; }
 
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format)
         {
-            return new RenderTexture { width = width, height = height, depth = depthBuffer, format = format };
+            return new RenderTexture { width = width, height = height, depth = depthBuffer };
         }
     }
 }

@@ -5,7 +5,6 @@ namespace UnityEngine
 {
     public enum TextureFormat
     {
-        ARGB32 = 5,
         RGB24 = 3,
         RGBA32 = 4
     }
@@ -44,8 +43,6 @@ namespace UnityEngine
             if (x < 0 || y < 0 || x >= width || y >= height) { return; }
             m_Pixels[y * width + x] = Stored(color);
         }
-
-        public Color[] GetPixels() { return (Color[])m_Pixels.Clone(); }
 
         public void SetPixels(Color[] colors)
         {

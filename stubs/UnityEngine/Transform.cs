@@ -17,22 +17,11 @@ namespace UnityEngine
         public Transform parent
         {
             get { return m_Parent; }
-            set { SetParent(value, true); }
         }
 
         public int childCount { get { return m_Children.Count; } }
         public Transform GetChild(int index) { return m_Children[index]; }
         public IEnumerator GetEnumerator() { return m_Children.ToArray().GetEnumerator(); }
-        public int GetSiblingIndex() { return m_Parent == null ? 0 : m_Parent.m_Children.IndexOf(this); }
-
-        public void SetSiblingIndex(int index)
-        {
-            if (m_Parent == null) { return; }
-            m_Parent.m_Children.Remove(this);
-            m_Parent.m_Children.Insert(Mathf.Clamp(index, 0, m_Parent.m_Children.Count), this);
-        }
-
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
         public void SetParent(Transform p) { SetParent(p, true); }
 
@@ -76,12 +65,10 @@ namespace UnityEngine
         public Quaternion localRotation { get { return m_LocalRotation; } set { m_LocalRotation = value; } }
         public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
         public Vector3 localEulerAngles { get { return m_LocalRotation.eulerAngles; } set { m_LocalRotation = Quaternion.Euler(value); } }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 
         public Quaternion rotation
         {
             get { return m_Parent == null ? localRotation : m_Parent.rotation * localRotation; }
-            set { localRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
         }
 
         public Vector3 lossyScale
