@@ -301,11 +301,10 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        bool m_Enabled = true;
         internal bool m_Awoken;
         internal bool m_IsEnabledNow;
 
-        public bool isActiveAndEnabled { get { return m_Enabled && m_GameObject.activeInHierarchy; } }
+        public bool isActiveAndEnabled { get { return m_GameObject.activeInHierarchy; } }
 
         internal override void Activate()
         {
@@ -314,7 +313,7 @@ namespace UnityEngine
                 m_Awoken = true;
                 if (this is MonoBehaviour) { Engine.Invoke(this, "Awake", null); }
             }
-            if (m_Enabled && !m_Destroyed) { Enable(); }
+            if (!m_Destroyed) { Enable(); }
         }
 
         internal override void Deactivate()
