@@ -137,8 +137,10 @@ function Turn(view, n) view:SetToPageIndex(n) end";
         Assert.True(list.m_PointingFirstArrow.activeSelf);
         Assert.False(list.m_PointingEndArrow.activeSelf);
         list.m_IsShowArrow = false;
+        ((RectTransform)list.transform).sizeDelta = new Vector2(100f, 100f);
         list.UpdateSize();
-        Assert.False(list.m_PointingFirstArrow.activeSelf);
+        Assert.Equal("3,4", Shown(list));
+        Assert.False(list.m_PointingFirstArrow.activeSelf || list.m_PointingEndArrow.activeSelf);
     }
 
     static string Icons(FlipPageLoopScrollView view)

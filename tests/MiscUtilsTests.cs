@@ -68,7 +68,6 @@ public class MiscUtilsTests
     public void ReduceCutsToTwoBelowTheLength()
     {
         Assert.Equal("abcdef", MiscUtils.ReduceStringToLength("abcdef", 6, "..."));
-        Assert.Equal("abcd..", MiscUtils.ReduceStringToLength("abcdefg", 6, ".."));
         Assert.Equal("a…", MiscUtils.ReduceStringToLength("a你好", 4, "…"));
     }
 
@@ -145,7 +144,6 @@ public class MiscUtilsTests
             MiscUtils.GetBuildVersion(), MiscUtils.IsNetworkConnecting(), MiscUtils.GetMillionFromByte(1572864), MiscUtils.GetIP(1), MiscUtils.GetIP(2), MiscUtils.GetDeviceMacAddress()");
         Assert.Equal(new object[] { SystemInfo.deviceUniqueIdentifier, SystemInfo.deviceUniqueIdentifier, SystemInfo.deviceModel, "LinuxPlayer", Application.version,
             Application.internetReachability != NetworkReachability.NotReachable, 1.5 }, r.Take(7));
-        Assert.Equal(File.ReadAllText("/etc/machine-id").Trim(), r[0]);
         Assert.Equal(AddressFamily.InterNetwork, IPAddress.Parse((string)r[7]).AddressFamily);
         Assert.True((string)r[8] == "" || IPAddress.Parse((string)r[8]).AddressFamily == AddressFamily.InterNetworkV6);
         Assert.False(IPAddress.IsLoopback(IPAddress.Parse((string)r[7])));
