@@ -81,6 +81,7 @@ public class LuaWrapTests
         ProjectSetting.instance.unpackMode = UnpackMode.Release;
         lua.DoString(@"
             local ps = MonoSingleton_ProjectSetting.instance
+            A = ps
             assert(ps == ProjectSetting.instance and tostring(ps) == 'ProjectSetting (ProjectSetting)')
             ps:Create()
             ps:Init()
@@ -104,6 +105,10 @@ public class LuaWrapTests
         Assert.True(ps.localMode && ps.showLog && ps.androidBuild == 12 && ps.debugConfigURL == "http://cfg");
         Assert.Equal(UnpackMode.Release, ps.unpackMode);
         Assert.Equal("ProjectSetting", ps.gameObject.name);
+        Object.DestroyImmediate(ps.gameObject);
+        lua.DoString("B = ProjectSetting.instance assert(A ~= B and B ~= nil)");
+        Object.DestroyImmediate(ProjectSetting.instance.gameObject);
+        lua.DoString("assert(A == B)");
     }
 
     [Fact]
@@ -149,14 +154,16 @@ public class LuaWrapTests
                 r.FalseOption = off
                 assert(r.TrueOption == on and r.FalseOption == off and not r.IsTrue)
                 seen = {}
-                r.OnValueChanged = function(v) seen[#seen + 1] = v end
+                function OnChange(v) seen[#seen + 1] = v end
+                r.OnValueChanged = OnChange
                 r:OnPointerClick(click)
                 r:OnPointerClick(click)
                 r.IsTrue = true
-                assert(seen[1] == true and seen[2] == false and seen[3] == true and r.IsTrue and r.OnValueChanged ~= nil)
+                assert(seen[1] == true and seen[2] == false and seen[3] == true and r.IsTrue and r.OnValueChanged == OnChange)
             end");
         var on = new GameObject("On");
         var off = new GameObject("Off");
+        Engine.Step(); // first draw: the gradient set from Lua is redrawn only by Refresh
         lua.GetFunction("Test").Call(gradient, radio, on, off, GradientColor.DIRECTION.Both, vh, new Mesh(),
             new UnityEngine.EventSystems.PointerEventData());
         Assert.Equal(GradientColor.DIRECTION.Both, gradient.Direction);
