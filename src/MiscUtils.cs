@@ -65,7 +65,8 @@ public static class MiscUtils
         long n = Math.Abs((long)num);
         var sb = new StringBuilder(num < 0 ? "负" : "");
         int start = sb.Length;
-        // A zero (or a run of zeros) is written once, and only between two non-zero digits.
+        // A zero (or a run of zeros) is written once, between two non-zero digits; the zeros at the
+        // end of a section (before its 万 or 亿) are not read.
         bool zero = false;
         for (int section = s_Sections.Length - 1; section >= 0; section--)
         {
@@ -88,6 +89,7 @@ public static class MiscUtils
             if (part != 0)
             {
                 sb.Append(s_Sections[section]);
+                zero = false;
             }
         }
         // 10 to 19 (and 十万...) are said without the leading 一.
