@@ -31,6 +31,8 @@ public static class UIUtils
         rt.localScale = Vector3.one;
         if (prefab == null)
         {
+            rt.anchorMin = Vector2.zero;
+            rt.anchorMax = Vector2.one;
             rt.sizeDelta = Vector2.zero;
             rt.offsetMin = Vector2.zero;
             rt.offsetMax = Vector2.zero;
@@ -99,13 +101,14 @@ public static class UIUtils
     }
 
     /// <summary>
-    /// The element's rect in the canvas's local space.
+    /// The element's rect in the canvas's local space: its corners brought into the canvas, so any
+    /// scale between the two counts.
     /// </summary>
     public static Rect GetRectInCanvas(Canvas canvas, RectTransform rectTrans)
     {
-        Vector2 pos = canvas.transform.InverseTransformPoint(rectTrans.position);
-        Vector2 size = rectTrans.rect.size;
-        return new Rect(pos - Vector2.Scale(rectTrans.pivot, size), size);
+        Vector2 min = canvas.transform.InverseTransformPoint(rectTrans.TransformPoint(rectTrans.rect.min));
+        Vector2 max = canvas.transform.InverseTransformPoint(rectTrans.TransformPoint(rectTrans.rect.max));
+        return new Rect(min, max - min);
     }
 
     /// <summary>

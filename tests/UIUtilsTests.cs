@@ -45,6 +45,9 @@ public class UIUtilsTests
         item.pivot = Vector2.zero;
         item.localScale = new Vector3(3f, 3f, 1f);
         prefab.localPosition = new Vector3(7f, 8f, 0f);
+        RectTransform centred = UI(null, 30f, 30f);
+        Lua("UIUtils.AttachAndReset(b, a)", panel, centred.gameObject);
+        Assert.Equal(panel.rect.size, centred.rect.size);
         object[] r = Lua(@"
             local named = UIUtils.CreateGameObject(a, 'Named', {x = 1, y = 2, z = 3}, {x = 0, y = 0, z = 90})
             local plain = UIUtils.CreateGameObject(a)
@@ -182,6 +185,11 @@ public class UIUtilsTests
         el.anchoredPosition = new Vector2(10f, 20f);
         Assert.Equal(new Vector2(10f, -10f), UIUtils.ScreenPointToLocalPoint(canvas, new Vector3(180f, 100f, 0f)));
         Assert.Equal(new Rect(60f, 0f, 40f, 20f), UIUtils.GetRectInCanvas(canvas, el));
+        RectTransform scaled = UI(root, 100f, 100f), inner = UI(scaled, 40f, 20f);
+        scaled.localScale = new Vector3(2f, 2f, 1f);
+        inner.pivot = Vector2.zero;
+        inner.anchoredPosition = new Vector2(5f, 5f);
+        Assert.Equal(new Rect(10f, 10f, 80f, 40f), UIUtils.GetRectInCanvas(canvas, inner));
     }
 
     [Fact]
