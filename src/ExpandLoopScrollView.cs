@@ -39,10 +39,11 @@ public class ExpandLoopScrollView : UILoopScrollView
         Init(updateExpandCell, updateExpandCell);
     }
 
-    /// <summary>onExpand(group, isOpen, header) follows a click on a header.</summary>
+    /// <summary>onExpand(group, isOpen, header) follows a click on a header. The cells of
+    /// ShowList(int)'s plain list get updateCell(null, cell, 0, index).</summary>
     public void Init(Action<GameObject, GameObject, int, int> updateCell, Action<GameObject, GameObject, int, int> updateExpandCell, Action<int, bool, GameObject> onExpand = null)
     {
-        base.Init(null, null, onExpand);
+        base.Init(updateCell == null ? null : (Action<GameObject, int>)((go, index) => updateCell(null, go, 0, index)), null, onExpand);
         m_UpdateGroupCell = updateCell;
         m_UpdateExpandCell = updateExpandCell;
     }

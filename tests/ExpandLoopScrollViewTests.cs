@@ -22,6 +22,7 @@ function Tips(view)
     function(i, open, c) print('expand ' .. i .. ' ' .. tostring(open) .. (c == cells[i] and '' or ' ?')) end)
   view:ShowList(7)
 end
+function Plain(view, n) view:ShowList(n); view:UpdateCell(2) end
 function Toggle(view, g) view:OnClickExpand(g) end
 function Close(view, i) view:OnClickCell(cells[i]) end";
 
@@ -60,6 +61,9 @@ function Close(view, i) view:OnClickCell(cells[i]) end";
         Assert.Equal(new Vector2(150f, -260f), At(view, "6"));
         Click(view, "5");
         Assert.Equal("cell 2.1 h", TakeLog());
+
+        lua.GetFunction("Plain").Call(view, 3);
+        Assert.Equal("cell 0.1|cell 0.2|cell 0.3|cell 0.2", TakeLog());
     }
 
     [Fact]
