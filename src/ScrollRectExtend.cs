@@ -56,12 +56,13 @@ public class ScrollRectExtend : ScrollRect
         {
             m_OnDragBegin();
         }
-        // While a snap is still running, the old start point is kept, so the next swipe is
+        // A snap still running stops here, and its old start point is kept, so the next swipe is
         // measured from the position before that snap.
         if(m_bMoveComplete)
         {
             mBeginDragPos = rectTransform.anchoredPosition;
         }
+        m_bMoveComplete = true;
     }
 
     public override void OnDrag(PointerEventData eventData)
@@ -107,13 +108,15 @@ public class ScrollRectExtend : ScrollRect
             }
             else if(MoveX != 0)
             {
+                // A vertical page is the view's height.
+                float pageHeight = transform.GetComponent<RectTransform>().rect.height;
                 if(MoveX > effectLength)
                 {
-                    mTargetPos = new Vector2(mBeginDragPos.x, mBeginDragPos.y + minMoveLength);
+                    mTargetPos = new Vector2(mBeginDragPos.x, mBeginDragPos.y + pageHeight);
                 }
                 else if(MoveX < -effectLength)
                 {
-                    mTargetPos = new Vector2(mBeginDragPos.x, mBeginDragPos.y - minMoveLength);
+                    mTargetPos = new Vector2(mBeginDragPos.x, mBeginDragPos.y - pageHeight);
                 }
                 else
                 {

@@ -28,6 +28,12 @@ public class SoundManager : MonoBehaviour
 
     static GameObject m_gameObject = null;
 
+    /// <summary>
+    /// The fade between two clips: its tween id, and the volume from before it.
+    /// </summary>
+    static int m_musicFadeId = -1;
+    static float m_musicFadeVolume = 1f;
+
     private void Awake()
     {
         // Tweens are keyed to this object, so cancelling it drops every pending fade, pitch or
@@ -140,6 +146,13 @@ public class SoundManager : MonoBehaviour
     {
         if (m_bgMusic == null || musicClip == null) { return; }
 
+        // A fade still running is dropped with its clip switch, and its volume is restored.
+        if (LeanTween.isTweening(m_musicFadeId))
+        {
+            LeanTween.cancel(m_musicFadeId);
+            m_bgMusic.volume = m_musicFadeVolume;
+        }
+
         if (m_bgMusic.clip == musicClip)
         {
             if (m_bgMusic.isPlaying)
@@ -149,9 +162,10 @@ public class SoundManager : MonoBehaviour
             }
 
             m_bgMusic.Play();
-            // Resumes from the position saved by StopMusic, which overrides the caller's start
-            // time.
+            // Resumes at once from the position saved by StopMusic, which overrides the caller's
+            // start time and fade.
             atTime = m_nAudioPosition;
+            fadeDuration = 0f;
         }
 
 
@@ -167,8 +181,9 @@ public class SoundManager : MonoBehaviour
         {
             // This only fades out. Volume jumps back to this value before the new clip plays.
             var startVolume = m_bgMusic.volume;
+            m_musicFadeVolume = startVolume;
 
-            LeanTween.value(m_gameObject, startVolume, 0f, fadeDuration).setOnUpdate((v) =>
+            m_musicFadeId = LeanTween.value(m_gameObject, startVolume, 0f, fadeDuration).setOnUpdate((v) =>
             {
                 m_bgMusic.volume = v;
             }).setOnComplete(() =>
@@ -178,7 +193,7 @@ public class SoundManager : MonoBehaviour
                 m_bgMusic.loop = loop;
                 m_bgMusic.time = atTime;
                 m_bgMusic.Play();
-            });
+            }).uniqueId;
         }
 
         // The saved position is used once, so a later call starts from its own time.
@@ -256,10 +271,9 @@ public class SoundManager : MonoBehaviour
 
         if (Mathf.Approximately(duration, 0f))
         {
-            // In the immediate path, the callback runs before the volume changes.
-            if (onComplete != null) { onComplete(); }
-
             m_bgMusic.volume = targetVolume;
+
+            if (onComplete != null) { onComplete(); }
         }
         else
         {

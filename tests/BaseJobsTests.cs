@@ -41,7 +41,7 @@ public class BaseJobsTests
         m_Bgm.time = 2f;
         SoundManager.StopMusic();
         Assert.False(m_Bgm.isPlaying);
-        SoundManager.PlayMusic(m_B, false, 0f, 9f);
+        SoundManager.PlayMusic(m_B, false, 0.1f, 9f);
         Assert.True(m_Bgm.isPlaying && m_Bgm.time == 2f);
         SoundManager.PauseBgm();
         Assert.False(m_Bgm.isPlaying);
@@ -90,6 +90,16 @@ public class BaseJobsTests
         Assert.True(m_Bgm.time == 3f && !m_Bgm.loop);
         SoundManager.SetAudioVolume(-1f, 0f, null);
         Assert.Equal(0f, m_Bgm.volume);
+        // A new fade drops a running one: no switch to its clip, and the volume comes back whole.
+        SoundManager.BgmVolume = 0.8f;
+        AudioClip c = AudioClip.Create("c", 100, 1, 100, false);
+        SoundManager.PlayMusic(m_B, true, 0.1f, 0f);
+        Steps(2);
+        SoundManager.PlayMusic(c, true, 0.1f, 0f);
+        Steps(4);
+        Assert.Equal(m_A, m_Bgm.clip);
+        Steps(6);
+        Assert.True(m_Bgm.clip == c && m_Bgm.volume == 0.8f);
     }
 
     public class Data

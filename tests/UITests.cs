@@ -84,18 +84,23 @@ public class UITests
         for (int i = 0; i < 30; i++) { Engine.Step(); }
         Assert.Equal(new Vector2(-800f, 0f), content.anchoredPosition);
 
-        // With no move along x, y decides.
+        // With no move along x, y decides, and a page is the view's height.
         Swipe(view, 0f, 250f);
         for (int i = 0; i < 30; i++) { Engine.Step(); }
-        Assert.Equal(new Vector2(-800f, 800f), content.anchoredPosition);
+        Assert.Equal(new Vector2(-800f, 400f), content.anchoredPosition);
 
-        // A swipe during a snap is measured from before that snap: +300 from y 560 is +60 from y 800.
+        // A drag stops a running snap, and is measured from before it: +300 from y 160 is +60 from y 400.
         Swipe(view, 0f, -210f);
         Engine.Step();
-        Assert.Equal(560f, content.anchoredPosition.y);
-        Swipe(view, 0f, 300f);
+        Assert.Equal(160f, content.anchoredPosition.y);
+        var e = new PointerEventData { delta = new Vector2(0f, 300f) };
+        view.OnBeginDrag(e);
+        Engine.Step();
+        Assert.Equal(160f, content.anchoredPosition.y);
+        view.OnDrag(e);
+        view.OnEndDrag(e);
         for (int i = 0; i < 40; i++) { Engine.Step(); }
-        Assert.Equal(new Vector2(-800f, 800f), content.anchoredPosition);
+        Assert.Equal(new Vector2(-800f, 400f), content.anchoredPosition);
     }
 
     static string Positions(Graphic g)

@@ -11,6 +11,8 @@ public class LTDescr
     internal Action<float> m_OnUpdate;
     internal Action m_OnComplete;
 
+    public int uniqueId { get; internal set; }
+
     public LTDescr setOnUpdate(Action<float> onUpdate) { m_OnUpdate = onUpdate; return this; }
     public LTDescr setOnComplete(Action onComplete) { m_OnComplete = onComplete; return this; }
 }
@@ -18,6 +20,7 @@ public class LTDescr
 public static class LeanTween
 {
     static readonly List<LTDescr> s_Tweens = new List<LTDescr>();
+    static int s_NextId;
 
     static LeanTween()
     {
@@ -27,7 +30,7 @@ public static class LeanTween
 
     public static LTDescr value(GameObject gameObject, float from, float to, float time)
     {
-        var d = new LTDescr { m_Owner = gameObject, m_From = from, m_To = to, m_Time = time };
+        var d = new LTDescr { m_Owner = gameObject, m_From = from, m_To = to, m_Time = time, uniqueId = ++s_NextId };
         s_Tweens.Add(d);
         return d;
     }
@@ -36,6 +39,17 @@ public static class LeanTween
     public static void cancel(GameObject gameObject)
     {
         s_Tweens.RemoveAll(d => ReferenceEquals(d.m_Owner, gameObject));
+    }
+
+    /// <summary>Drops the tween with this id; its completion never runs.</summary>
+    public static void cancel(int uniqueId)
+    {
+        s_Tweens.RemoveAll(d => d.uniqueId == uniqueId);
+    }
+
+    public static bool isTweening(int uniqueId)
+    {
+        return s_Tweens.Exists(d => d.uniqueId == uniqueId);
     }
 
     static void Update()
