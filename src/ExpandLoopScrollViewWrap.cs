@@ -40,53 +40,53 @@ public class ExpandLoopScrollViewWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 2 && TypeChecker.CheckTypes<Action<GameObject, GameObject, int, int>>(L, 2))
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 2 && TypeChecker.CheckTypes<Action<GameObject, GameObject, int, int>>(L, 2))
 			{
 				ExpandLoopScrollView expandLoopScrollView = (ExpandLoopScrollView)ToLua.CheckObject<ExpandLoopScrollView>(L, 1);
 				Action<GameObject, GameObject, int, int> updateExpandCell = (Action<GameObject, GameObject, int, int>)ToLua.CheckDelegate<Action<GameObject, GameObject, int, int>>(L, 2);
 				expandLoopScrollView.Init(updateExpandCell);
 				result = 0;
 			}
-			else if (num == 2 && TypeChecker.CheckTypes<Action<GameObject, int>>(L, 2))
+			else if (count == 2 && TypeChecker.CheckTypes<Action<GameObject, int>>(L, 2))
 			{
-				ExpandLoopScrollView expandLoopScrollView2 = (ExpandLoopScrollView)ToLua.CheckObject<ExpandLoopScrollView>(L, 1);
+				ExpandLoopScrollView expandLoopScrollView = (ExpandLoopScrollView)ToLua.CheckObject<ExpandLoopScrollView>(L, 1);
 				Action<GameObject, int> updateCell = (Action<GameObject, int>)ToLua.CheckDelegate<Action<GameObject, int>>(L, 2);
-				expandLoopScrollView2.Init(updateCell);
+				expandLoopScrollView.Init(updateCell);
 				result = 0;
 			}
-			else if (num == 3 && TypeChecker.CheckTypes<Action<GameObject, GameObject, int, int>, Action<GameObject, GameObject, int, int>>(L, 2))
+			else if (count == 3 && TypeChecker.CheckTypes<Action<GameObject, GameObject, int, int>, Action<GameObject, GameObject, int, int>>(L, 2))
 			{
-				ExpandLoopScrollView expandLoopScrollView3 = (ExpandLoopScrollView)ToLua.CheckObject<ExpandLoopScrollView>(L, 1);
-				Action<GameObject, GameObject, int, int> updateCell2 = (Action<GameObject, GameObject, int, int>)ToLua.CheckDelegate<Action<GameObject, GameObject, int, int>>(L, 2);
-				Action<GameObject, GameObject, int, int> updateExpandCell2 = (Action<GameObject, GameObject, int, int>)ToLua.CheckDelegate<Action<GameObject, GameObject, int, int>>(L, 3);
-				expandLoopScrollView3.Init(updateCell2, updateExpandCell2);
+				ExpandLoopScrollView expandLoopScrollView = (ExpandLoopScrollView)ToLua.CheckObject<ExpandLoopScrollView>(L, 1);
+				Action<GameObject, GameObject, int, int> updateCell = (Action<GameObject, GameObject, int, int>)ToLua.CheckDelegate<Action<GameObject, GameObject, int, int>>(L, 2);
+				Action<GameObject, GameObject, int, int> updateExpandCell = (Action<GameObject, GameObject, int, int>)ToLua.CheckDelegate<Action<GameObject, GameObject, int, int>>(L, 3);
+				expandLoopScrollView.Init(updateCell, updateExpandCell);
 				result = 0;
 			}
-			else if (num == 3 && TypeChecker.CheckTypes<Action<GameObject, int>, Action<GameObject, int>>(L, 2))
+			else if (count == 3 && TypeChecker.CheckTypes<Action<GameObject, int>, Action<GameObject, int>>(L, 2))
 			{
-				ExpandLoopScrollView expandLoopScrollView4 = (ExpandLoopScrollView)ToLua.CheckObject<ExpandLoopScrollView>(L, 1);
-				Action<GameObject, int> updateCell3 = (Action<GameObject, int>)ToLua.CheckDelegate<Action<GameObject, int>>(L, 2);
-				Action<GameObject, int> updateExpandCell3 = (Action<GameObject, int>)ToLua.CheckDelegate<Action<GameObject, int>>(L, 3);
-				expandLoopScrollView4.Init(updateCell3, updateExpandCell3);
+				ExpandLoopScrollView expandLoopScrollView = (ExpandLoopScrollView)ToLua.CheckObject<ExpandLoopScrollView>(L, 1);
+				Action<GameObject, int> updateCell = (Action<GameObject, int>)ToLua.CheckDelegate<Action<GameObject, int>>(L, 2);
+				Action<GameObject, int> updateExpandCell = (Action<GameObject, int>)ToLua.CheckDelegate<Action<GameObject, int>>(L, 3);
+				expandLoopScrollView.Init(updateCell, updateExpandCell);
 				result = 0;
 			}
-			else if (num == 4 && TypeChecker.CheckTypes<Action<GameObject, GameObject, int, int>, Action<GameObject, GameObject, int, int>, Action<int, bool, GameObject>>(L, 2))
+			else if (count == 4 && TypeChecker.CheckTypes<Action<GameObject, GameObject, int, int>, Action<GameObject, GameObject, int, int>, Action<int, bool, GameObject>>(L, 2))
 			{
-				ExpandLoopScrollView expandLoopScrollView5 = (ExpandLoopScrollView)ToLua.CheckObject<ExpandLoopScrollView>(L, 1);
-				Action<GameObject, GameObject, int, int> updateCell4 = (Action<GameObject, GameObject, int, int>)ToLua.CheckDelegate<Action<GameObject, GameObject, int, int>>(L, 2);
-				Action<GameObject, GameObject, int, int> updateExpandCell4 = (Action<GameObject, GameObject, int, int>)ToLua.CheckDelegate<Action<GameObject, GameObject, int, int>>(L, 3);
+				ExpandLoopScrollView expandLoopScrollView = (ExpandLoopScrollView)ToLua.CheckObject<ExpandLoopScrollView>(L, 1);
+				Action<GameObject, GameObject, int, int> updateCell = (Action<GameObject, GameObject, int, int>)ToLua.CheckDelegate<Action<GameObject, GameObject, int, int>>(L, 2);
+				Action<GameObject, GameObject, int, int> updateExpandCell = (Action<GameObject, GameObject, int, int>)ToLua.CheckDelegate<Action<GameObject, GameObject, int, int>>(L, 3);
 				Action<int, bool, GameObject> onExpand = (Action<int, bool, GameObject>)ToLua.CheckDelegate<Action<int, bool, GameObject>>(L, 4);
-				expandLoopScrollView5.Init(updateCell4, updateExpandCell4, onExpand);
+				expandLoopScrollView.Init(updateCell, updateExpandCell, onExpand);
 				result = 0;
 			}
-			else if (num == 4 && TypeChecker.CheckTypes<Action<GameObject, int>, Action<GameObject, int>, Action<int, bool, GameObject>>(L, 2))
+			else if (count == 4 && TypeChecker.CheckTypes<Action<GameObject, int>, Action<GameObject, int>, Action<int, bool, GameObject>>(L, 2))
 			{
-				ExpandLoopScrollView expandLoopScrollView6 = (ExpandLoopScrollView)ToLua.CheckObject<ExpandLoopScrollView>(L, 1);
-				Action<GameObject, int> updateCell5 = (Action<GameObject, int>)ToLua.CheckDelegate<Action<GameObject, int>>(L, 2);
-				Action<GameObject, int> updateExpandCell5 = (Action<GameObject, int>)ToLua.CheckDelegate<Action<GameObject, int>>(L, 3);
-				Action<int, bool, GameObject> onExpand2 = (Action<int, bool, GameObject>)ToLua.CheckDelegate<Action<int, bool, GameObject>>(L, 4);
-				expandLoopScrollView6.Init(updateCell5, updateExpandCell5, onExpand2);
+				ExpandLoopScrollView expandLoopScrollView = (ExpandLoopScrollView)ToLua.CheckObject<ExpandLoopScrollView>(L, 1);
+				Action<GameObject, int> updateCell = (Action<GameObject, int>)ToLua.CheckDelegate<Action<GameObject, int>>(L, 2);
+				Action<GameObject, int> updateExpandCell = (Action<GameObject, int>)ToLua.CheckDelegate<Action<GameObject, int>>(L, 3);
+				Action<int, bool, GameObject> onExpand = (Action<int, bool, GameObject>)ToLua.CheckDelegate<Action<int, bool, GameObject>>(L, 4);
+				expandLoopScrollView.Init(updateCell, updateExpandCell, onExpand);
 				result = 0;
 			}
 			else
@@ -113,8 +113,8 @@ public class ExpandLoopScrollViewWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 2 && TypeChecker.CheckTypes<int>(L, 2))
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 2 && TypeChecker.CheckTypes<int>(L, 2))
 			{
 				ExpandLoopScrollView expandLoopScrollView = (ExpandLoopScrollView)ToLua.CheckObject<ExpandLoopScrollView>(L, 1);
 				// The cast truncates toward zero, so 3.7 becomes 3 and -1.5 becomes -1.
@@ -122,11 +122,11 @@ public class ExpandLoopScrollViewWrap
 				expandLoopScrollView.ShowList(datacount);
 				result = 0;
 			}
-			else if (num == 2 && TypeChecker.CheckTypes<string>(L, 2))
+			else if (count == 2 && TypeChecker.CheckTypes<string>(L, 2))
 			{
-				ExpandLoopScrollView expandLoopScrollView2 = (ExpandLoopScrollView)ToLua.CheckObject<ExpandLoopScrollView>(L, 1);
+				ExpandLoopScrollView expandLoopScrollView = (ExpandLoopScrollView)ToLua.CheckObject<ExpandLoopScrollView>(L, 1);
 				string prefab = ToLua.ToString(L, 2);
-				expandLoopScrollView2.ShowList(prefab);
+				expandLoopScrollView.ShowList(prefab);
 				result = 0;
 			}
 			else
@@ -169,10 +169,8 @@ public class ExpandLoopScrollViewWrap
 		{
 			ToLua.CheckArgsCount(L, 2);
 			ExpandLoopScrollView expandLoopScrollView = (ExpandLoopScrollView)ToLua.CheckObject<ExpandLoopScrollView>(L, 1);
-			// The call is made through UILoopScrollView, so it binds to the member as declared on
-			// that type.
-			int datacount = (int)LuaDLL.luaL_checknumber(L, 2);
-			((UILoopScrollView)expandLoopScrollView).OnClickExpand(datacount);
+			int index = (int)LuaDLL.luaL_checknumber(L, 2);
+			expandLoopScrollView.OnClickExpand(index);
 			result = 0;
 		}
 		catch (Exception e)
@@ -238,7 +236,7 @@ public class ExpandLoopScrollViewWrap
 			obj = ToLua.ToObject(L, 1);
 			float mBackgroundMargin = ((ExpandLoopScrollView)obj).m_BackgroundMargin;
 			// Widening float to double is exact, so Lua reads back the stored value unchanged.
-			LuaDLL.lua_pushnumber(L, (double)mBackgroundMargin);
+			LuaDLL.lua_pushnumber(L, mBackgroundMargin);
 			result = 1;
 		}
 		catch (Exception e)

@@ -31,33 +31,33 @@ public class ExpandTipsLoopScrollViewWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 2)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 2)
 			{
 				ExpandTipsLoopScrollView expandTipsLoopScrollView = (ExpandTipsLoopScrollView)ToLua.CheckObject<ExpandTipsLoopScrollView>(L, 1);
 				Action<GameObject, int> updateCell = (Action<GameObject, int>)ToLua.CheckDelegate<Action<GameObject, int>>(L, 2);
 				expandTipsLoopScrollView.Init(updateCell);
 				result = 0;
 			}
-			else if (num == 3)
+			else if (count == 3)
 			{
-				ExpandTipsLoopScrollView expandTipsLoopScrollView2 = (ExpandTipsLoopScrollView)ToLua.CheckObject<ExpandTipsLoopScrollView>(L, 1);
-				Action<GameObject, int> updateCell2 = (Action<GameObject, int>)ToLua.CheckDelegate<Action<GameObject, int>>(L, 2);
+				ExpandTipsLoopScrollView expandTipsLoopScrollView = (ExpandTipsLoopScrollView)ToLua.CheckObject<ExpandTipsLoopScrollView>(L, 1);
+				Action<GameObject, int> updateCell = (Action<GameObject, int>)ToLua.CheckDelegate<Action<GameObject, int>>(L, 2);
 				// With three arguments, the second delegate is the arrow-direction callback, not
 				// an expand-cell callback.
 				Action<GameObject, int> onArrowDirChange = (Action<GameObject, int>)ToLua.CheckDelegate<Action<GameObject, int>>(L, 3);
-				expandTipsLoopScrollView2.Init(updateCell2, onArrowDirChange);
+				expandTipsLoopScrollView.Init(updateCell, onArrowDirChange);
 				result = 0;
 			}
-			else if (num == 4)
+			else if (count == 4)
 			{
-				ExpandTipsLoopScrollView expandTipsLoopScrollView3 = (ExpandTipsLoopScrollView)ToLua.CheckObject<ExpandTipsLoopScrollView>(L, 1);
-				Action<GameObject, int> updateCell3 = (Action<GameObject, int>)ToLua.CheckDelegate<Action<GameObject, int>>(L, 2);
-				Action<GameObject, int> onArrowDirChange2 = (Action<GameObject, int>)ToLua.CheckDelegate<Action<GameObject, int>>(L, 3);
+				ExpandTipsLoopScrollView expandTipsLoopScrollView = (ExpandTipsLoopScrollView)ToLua.CheckObject<ExpandTipsLoopScrollView>(L, 1);
+				Action<GameObject, int> updateCell = (Action<GameObject, int>)ToLua.CheckDelegate<Action<GameObject, int>>(L, 2);
+				Action<GameObject, int> onArrowDirChange = (Action<GameObject, int>)ToLua.CheckDelegate<Action<GameObject, int>>(L, 3);
 				// The expand callback can only be passed together with the arrow callback. Init
 				// has no form that takes updateCell and onExpand alone.
 				Action<int, bool, GameObject> onExpand = (Action<int, bool, GameObject>)ToLua.CheckDelegate<Action<int, bool, GameObject>>(L, 4);
-				expandTipsLoopScrollView3.Init(updateCell3, onArrowDirChange2, onExpand);
+				expandTipsLoopScrollView.Init(updateCell, onArrowDirChange, onExpand);
 				result = 0;
 			}
 			else
@@ -79,8 +79,8 @@ public class ExpandTipsLoopScrollViewWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 2 && TypeChecker.CheckTypes<int>(L, 2))
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 2 && TypeChecker.CheckTypes<int>(L, 2))
 			{
 				ExpandTipsLoopScrollView expandTipsLoopScrollView = (ExpandTipsLoopScrollView)ToLua.CheckObject<ExpandTipsLoopScrollView>(L, 1);
 				// The cast drops any fraction, so 2.9 becomes 2.
@@ -88,11 +88,11 @@ public class ExpandTipsLoopScrollViewWrap
 				expandTipsLoopScrollView.ShowList(datacount);
 				result = 0;
 			}
-			else if (num == 2 && TypeChecker.CheckTypes<string>(L, 2))
+			else if (count == 2 && TypeChecker.CheckTypes<string>(L, 2))
 			{
-				ExpandTipsLoopScrollView expandTipsLoopScrollView2 = (ExpandTipsLoopScrollView)ToLua.CheckObject<ExpandTipsLoopScrollView>(L, 1);
+				ExpandTipsLoopScrollView expandTipsLoopScrollView = (ExpandTipsLoopScrollView)ToLua.CheckObject<ExpandTipsLoopScrollView>(L, 1);
 				string prefab = ToLua.ToString(L, 2);
-				expandTipsLoopScrollView2.ShowList(prefab);
+				expandTipsLoopScrollView.ShowList(prefab);
 				result = 0;
 			}
 			else
@@ -199,7 +199,7 @@ public class ExpandTipsLoopScrollViewWrap
 			obj = ToLua.ToObject(L, 1);
 			float mTipsSpacing = ((ExpandTipsLoopScrollView)obj).m_TipsSpacing;
 			// Widening to double is exact.
-			LuaDLL.lua_pushnumber(L, (double)mTipsSpacing);
+			LuaDLL.lua_pushnumber(L, mTipsSpacing);
 			result = 1;
 		}
 		catch (Exception e)

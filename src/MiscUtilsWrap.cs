@@ -202,8 +202,8 @@ public class MiscUtilsWrap
 		{
 			// The overload is chosen by argument count alone. Any count other than 2 or 3 raises a
 			// Lua error.
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 2)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 2)
 			{
 				string s = ToLua.CheckString(L, 1);
 				int stringLen = (int)LuaDLL.luaL_checknumber(L, 2);
@@ -211,13 +211,13 @@ public class MiscUtilsWrap
 				LuaDLL.lua_pushstring(L, value);
 				result = 1;
 			}
-			else if (num == 3)
+			else if (count == 3)
 			{
-				string s2 = ToLua.CheckString(L, 1);
-				int stringLen2 = (int)LuaDLL.luaL_checknumber(L, 2);
+				string s = ToLua.CheckString(L, 1);
+				int stringLen = (int)LuaDLL.luaL_checknumber(L, 2);
 				string endChar = ToLua.CheckString(L, 3);
-				string value2 = MiscUtils.ReduceStringToLength(s2, stringLen2, endChar);
-				LuaDLL.lua_pushstring(L, value2);
+				string value = MiscUtils.ReduceStringToLength(s, stringLen, endChar);
+				LuaDLL.lua_pushstring(L, value);
 				result = 1;
 			}
 			else
@@ -316,20 +316,20 @@ public class MiscUtilsWrap
 		{
 			// One argument means raw bytes. Two arguments mean an Encoding object first, then the
 			// text, so the argument order matters.
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 1)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 1)
 			{
 				byte[] bytes = ToLua.CheckByteBuffer(L, 1);
 				string value = MiscUtils.EncodeBase64(bytes);
 				LuaDLL.lua_pushstring(L, value);
 				result = 1;
 			}
-			else if (num == 2)
+			else if (count == 2)
 			{
 				Encoding encoding = (Encoding)ToLua.CheckObject(L, 1, typeof(Encoding));
-				string value2 = ToLua.CheckString(L, 2);
-				string value3 = MiscUtils.EncodeBase64(encoding, value2);
-				LuaDLL.lua_pushstring(L, value3);
+				string source = ToLua.CheckString(L, 2);
+				string value = MiscUtils.EncodeBase64(encoding, source);
+				LuaDLL.lua_pushstring(L, value);
 				result = 1;
 			}
 			else
@@ -432,8 +432,8 @@ public class MiscUtilsWrap
 		{
 			// This accepts three, four or five arguments. Omitted trailing ones default to false
 			// for isDeleteIniFileIfExist and to "*.*" for the search pattern.
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 3)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 3)
 			{
 				string srcDir = ToLua.CheckString(L, 1);
 				string destDir = ToLua.CheckString(L, 2);
@@ -442,23 +442,23 @@ public class MiscUtilsWrap
 				// No value is pushed, so Lua gets nothing back.
 				result = 0;
 			}
-			else if (num == 4)
+			else if (count == 4)
 			{
-				string srcDir2 = ToLua.CheckString(L, 1);
-				string destDir2 = ToLua.CheckString(L, 2);
-				bool overWrite2 = LuaDLL.luaL_checkboolean(L, 3);
+				string srcDir = ToLua.CheckString(L, 1);
+				string destDir = ToLua.CheckString(L, 2);
+				bool overWrite = LuaDLL.luaL_checkboolean(L, 3);
 				bool isDeleteIniFileIfExist = LuaDLL.luaL_checkboolean(L, 4);
-				MiscUtils.CopyDirectory(srcDir2, destDir2, overWrite2, isDeleteIniFileIfExist, "*.*");
+				MiscUtils.CopyDirectory(srcDir, destDir, overWrite, isDeleteIniFileIfExist, "*.*");
 				result = 0;
 			}
-			else if (num == 5)
+			else if (count == 5)
 			{
-				string srcDir3 = ToLua.CheckString(L, 1);
-				string destDir3 = ToLua.CheckString(L, 2);
-				bool overWrite3 = LuaDLL.luaL_checkboolean(L, 3);
-				bool isDeleteIniFileIfExist2 = LuaDLL.luaL_checkboolean(L, 4);
+				string srcDir = ToLua.CheckString(L, 1);
+				string destDir = ToLua.CheckString(L, 2);
+				bool overWrite = LuaDLL.luaL_checkboolean(L, 3);
+				bool isDeleteIniFileIfExist = LuaDLL.luaL_checkboolean(L, 4);
 				string searchMode = ToLua.CheckString(L, 5);
-				MiscUtils.CopyDirectory(srcDir3, destDir3, overWrite3, isDeleteIniFileIfExist2, searchMode);
+				MiscUtils.CopyDirectory(srcDir, destDir, overWrite, isDeleteIniFileIfExist, searchMode);
 				result = 0;
 			}
 			else
@@ -699,7 +699,7 @@ public class MiscUtilsWrap
 			long totalByteCount = LuaDLL.tolua_checkint64(L, 1);
 			float millionFromByte = MiscUtils.GetMillionFromByte(totalByteCount);
 			// Widening the float result to double loses nothing.
-			LuaDLL.lua_pushnumber(L, (double)millionFromByte);
+			LuaDLL.lua_pushnumber(L, millionFromByte);
 			result = 1;
 		}
 		catch (Exception e)

@@ -64,9 +64,9 @@ public class MonoSingleton_ProjectSettingWrap
 			ToLua.CheckArgsCount(L, 2);
 			// ToObject, unlike a Check call, lets nil through. Unity's == then treats a destroyed
 			// object as equal to null.
-			UnityEngine.Object obj = (UnityEngine.Object)ToLua.ToObject(L, 1);
-			UnityEngine.Object obj2 = (UnityEngine.Object)ToLua.ToObject(L, 2);
-			bool b = obj == obj2;
+			UnityEngine.Object lhs = (UnityEngine.Object)ToLua.ToObject(L, 1);
+			UnityEngine.Object rhs = (UnityEngine.Object)ToLua.ToObject(L, 2);
+			bool b = lhs == rhs;
 			LuaDLL.lua_pushboolean(L, b);
 			result = 1;
 		}

@@ -15,11 +15,11 @@ public class tzAdCallbackWrap
 		try
 		{
 			LuaInterface.ToLua.CheckArgsCount(L, 2);
-			UnityEngine.Object obj = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 1);
-			UnityEngine.Object obj2 = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 2);
+			UnityEngine.Object lhs = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 1);
+			UnityEngine.Object rhs = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 2);
 			// Casting to UnityEngine.Object applies Unity's overloaded equality, so a destroyed
 			// component compares equal to nil.
-			bool b = (obj == obj2);
+			bool b = lhs == rhs;
 			LuaInterface.LuaDLL.lua_pushboolean(L, b);
 			return 1;
 		}

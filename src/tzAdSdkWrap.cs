@@ -118,10 +118,10 @@ public class tzAdSdkWrap
 	{
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			// Only a call with no arguments constructs an object. Any argument raises a Lua error
 			// instead of being ignored.
-			if (num == 0)
+			if (count == 0)
 			{
 				tzAdSdk o = new tzAdSdk();
 				ToLua.PushObject(L, o);
@@ -252,8 +252,8 @@ public class tzAdSdkWrap
 		{
 			// The argument count selects the overload. Anything other than one or two arguments is
 			// an error.
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 1)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 1)
 			{
 				int adProvider = (int)LuaDLL.luaL_checknumber(L, 1);
 				// With one argument, the offer id defaults to 0. For example, loadNative(34)
@@ -261,7 +261,7 @@ public class tzAdSdkWrap
 				tzAdSdk.loadNative(adProvider, 0);
 				return 0;
 			}
-			if (num == 2)
+			if (count == 2)
 			{
 				int adProvider = (int)LuaDLL.luaL_checknumber(L, 1);
 				int offerId = (int)LuaDLL.luaL_checknumber(L, 2);
