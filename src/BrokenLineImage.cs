@@ -97,21 +97,21 @@ public class BrokenLineImage:Image
         for (int i = AllPoints.Count - 3; i > 1; i--)
         {
             vertexCount++;
-            Vector2 point2 = Vector2.right * AllPoints[i].x * allwidth / Width;
+            Vector2 axisPoint = Vector2.right * AllPoints[i].x * allwidth / Width;
             UIVertex uiVertex = new UIVertex()
             {
                 color = this.color,
-                position = point2 - halfsize + offset,
-                uv0 = new Vector2(point2.x * scaleX, point2.y * scaleY) + center,
+                position = axisPoint - halfsize + offset,
+                uv0 = new Vector2(axisPoint.x * scaleX, axisPoint.y * scaleY) + center,
             };
             vh.AddVert(uiVertex);
         }
 
-        // Six points give 8 vertices, perimiterCount 6 and three passes, and the last pass closes
+        // Six points give 8 vertices, perimeterCount 6 and three passes, and the last pass closes
         // on vertex 0. Fewer than 4 points produce no triangles.
-        var perimiterCount = vertexCount - 2;
+        var perimeterCount = vertexCount - 2;
   
-        for (int i = 0, j = perimiterCount / 2 + 1; i < perimiterCount / 2; i++, j--)
+        for (int i = 0, j = perimeterCount / 2 + 1; i < perimeterCount / 2; i++, j--)
         {
             if (j + i * 2 + 2 <= vertexCount - 1)
             {

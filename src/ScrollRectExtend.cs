@@ -21,7 +21,7 @@ public class ScrollRectExtend : ScrollRect
     public bool m_bAutoMove = true;
     public AutoMoveEndEvent onAutoMoveEnd = new AutoMoveEndEvent();
 
-    private RectTransform rectTransform;
+    private RectTransform contentRect;
     private Vector2 mBeginDragPos;
     private Vector2 mTargetPos;
 
@@ -43,7 +43,7 @@ public class ScrollRectExtend : ScrollRect
 
     protected override void Start()
     {
-        rectTransform = transform.Find("Viewport/Content").GetComponent<RectTransform>();
+        contentRect = transform.Find("Viewport/Content").GetComponent<RectTransform>();
         minMoveLength = (int)transform.GetComponent<RectTransform>().rect.width;
         // A swipe must exceed a quarter page to turn it. For example, a width of 800 gives 200.
         effectLength = (int)(minMoveLength * 0.25);
@@ -60,7 +60,7 @@ public class ScrollRectExtend : ScrollRect
         // measured from the position before that snap.
         if(m_bMoveComplete)
         {
-            mBeginDragPos = rectTransform.anchoredPosition;
+            mBeginDragPos = contentRect.anchoredPosition;
         }
         m_bMoveComplete = true;
     }
@@ -86,17 +86,17 @@ public class ScrollRectExtend : ScrollRect
                 return;
             }
 
-            Vector2 temPos = rectTransform.anchoredPosition;
-            float MoveX = temPos.y - mBeginDragPos.y;
-            float MoveY = temPos.x - mBeginDragPos.x;
+            Vector2 contentPos = contentRect.anchoredPosition;
+            float moveY = contentPos.y - mBeginDragPos.y;
+            float moveX = contentPos.x - mBeginDragPos.x;
             // Movement along x is checked first, so a diagonal swipe snaps only horizontally.
-            if(MoveY != 0)
+            if(moveX != 0)
             {
-                if(MoveY > effectLength)
+                if(moveX > effectLength)
                 {
                     mTargetPos = new Vector2(mBeginDragPos.x + minMoveLength, mBeginDragPos.y);
                 }
-                else if(MoveY < -effectLength)
+                else if(moveX < -effectLength)
                 {
                     mTargetPos = new Vector2(mBeginDragPos.x - minMoveLength, mBeginDragPos.y);
                 }
@@ -106,15 +106,15 @@ public class ScrollRectExtend : ScrollRect
                     mTargetPos = mBeginDragPos;
                 }
             }
-            else if(MoveX != 0)
+            else if(moveY != 0)
             {
                 // A vertical page is the view's height.
                 float pageHeight = transform.GetComponent<RectTransform>().rect.height;
-                if(MoveX > effectLength)
+                if(moveY > effectLength)
                 {
                     mTargetPos = new Vector2(mBeginDragPos.x, mBeginDragPos.y + pageHeight);
                 }
-                else if(MoveX < -effectLength)
+                else if(moveY < -effectLength)
                 {
                     mTargetPos = new Vector2(mBeginDragPos.x, mBeginDragPos.y - pageHeight);
                 }
@@ -143,31 +143,31 @@ public class ScrollRectExtend : ScrollRect
         {
             // The content steps along x first, then y, by a fixed amount each frame. Once both
             // axes are within one step, it is set exactly on the target.
-            if(Mathf.Abs(rectTransform.anchoredPosition.x - mTargetPos.x) > Frame_Move_Speed)
+            if(Mathf.Abs(contentRect.anchoredPosition.x - mTargetPos.x) > Frame_Move_Speed)
             {
-                if(rectTransform.anchoredPosition.x - mTargetPos.x > 0)
+                if(contentRect.anchoredPosition.x - mTargetPos.x > 0)
                 {
-                    rectTransform.anchoredPosition = new Vector2(rectTransform.anchoredPosition.x - Frame_Move_Speed, rectTransform.anchoredPosition.y);
+                    contentRect.anchoredPosition = new Vector2(contentRect.anchoredPosition.x - Frame_Move_Speed, contentRect.anchoredPosition.y);
                 }
                 else
                 {
-                    rectTransform.anchoredPosition = new Vector2(rectTransform.anchoredPosition.x + Frame_Move_Speed, rectTransform.anchoredPosition.y);
+                    contentRect.anchoredPosition = new Vector2(contentRect.anchoredPosition.x + Frame_Move_Speed, contentRect.anchoredPosition.y);
                 }
             }
-            else if(Mathf.Abs(rectTransform.anchoredPosition.y - mTargetPos.y) > Frame_Move_Speed)
+            else if(Mathf.Abs(contentRect.anchoredPosition.y - mTargetPos.y) > Frame_Move_Speed)
             {
-                if (rectTransform.anchoredPosition.y - mTargetPos.y > 0)
+                if (contentRect.anchoredPosition.y - mTargetPos.y > 0)
                 {
-                    rectTransform.anchoredPosition = new Vector2(rectTransform.anchoredPosition.x, rectTransform.anchoredPosition.y - Frame_Move_Speed);
+                    contentRect.anchoredPosition = new Vector2(contentRect.anchoredPosition.x, contentRect.anchoredPosition.y - Frame_Move_Speed);
                 }
                 else
                 {
-                    rectTransform.anchoredPosition = new Vector2(rectTransform.anchoredPosition.x, rectTransform.anchoredPosition.y + Frame_Move_Speed);
+                    contentRect.anchoredPosition = new Vector2(contentRect.anchoredPosition.x, contentRect.anchoredPosition.y + Frame_Move_Speed);
                 }
             }
             else
             {
-                rectTransform.anchoredPosition = mTargetPos;
+                contentRect.anchoredPosition = mTargetPos;
                 m_bMoveComplete = true;
                 if(onAutoMoveEnd != null)
                 {

@@ -14,7 +14,7 @@ public class SoundManager : MonoBehaviour
     /// <summary>
     /// 背景音乐时间 (停止音乐时记录当前时间)
     /// </summary>
-    static float m_nAudioPosition = 0f;
+    static float m_fAudioPosition = 0f;
 
     /// <summary>
     /// 音效AudioSource
@@ -24,7 +24,7 @@ public class SoundManager : MonoBehaviour
     /// <summary>
     /// 音乐音量
     /// </summary>
-    private static float m_fMusicVolum = 1f;
+    private static float m_fMusicVolume = 1f;
 
     static GameObject m_gameObject = null;
 
@@ -56,12 +56,12 @@ public class SoundManager : MonoBehaviour
     {
         get
         {
-            return m_fMusicVolum;
+            return m_fMusicVolume;
         }
         set
         {
-            m_fMusicVolum = value;
-            m_bgMusic.volume = m_fMusicVolum;
+            m_fMusicVolume = value;
+            m_bgMusic.volume = m_fMusicVolume;
         }
     }
     #endregion
@@ -105,7 +105,7 @@ public class SoundManager : MonoBehaviour
 
             // Restores the stored volume, because a cancelled fade may have left the source
             // part-way down.
-            BgmVolume = m_fMusicVolum;
+            BgmVolume = m_fMusicVolume;
         }
     }
 
@@ -164,7 +164,7 @@ public class SoundManager : MonoBehaviour
             m_bgMusic.Play();
             // Resumes at once from the position saved by StopMusic, which overrides the caller's
             // start time and fade.
-            atTime = m_nAudioPosition;
+            atTime = m_fAudioPosition;
             fadeDuration = 0f;
         }
 
@@ -197,7 +197,7 @@ public class SoundManager : MonoBehaviour
         }
 
         // The saved position is used once, so a later call starts from its own time.
-        m_nAudioPosition = 0f;
+        m_fAudioPosition = 0f;
     }
     #endregion
 
@@ -212,10 +212,10 @@ public class SoundManager : MonoBehaviour
         if (m_bgMusic != null)
         {
             // The position is read before Stop, so the same clip can resume there.
-            m_nAudioPosition = m_bgMusic.time;
+            m_fAudioPosition = m_bgMusic.time;
             m_bgMusic.Stop();
 
-            BgmVolume = m_fMusicVolum;
+            BgmVolume = m_fMusicVolume;
         }
     }
 
@@ -267,7 +267,7 @@ public class SoundManager : MonoBehaviour
 
         // This is a fraction of the stored volume, which stays unchanged. For example, 0.8 × 0.5
         // gives 0.4.
-        float targetVolume = m_fMusicVolum * fPercent;
+        float targetVolume = m_fMusicVolume * fPercent;
 
         if (Mathf.Approximately(duration, 0f))
         {

@@ -225,7 +225,7 @@ public class tzAdSdk
 		{
 			Debug.Log("初始化");
         	Debug.Log("UNITY_ANDROID  TZSDK init begin ");
-        	tzAdSdkAnd.Initialize(appType, false);
+        	tzAdSdkAnd.Initialize(appType, isDebug);
 		}
     }
     //

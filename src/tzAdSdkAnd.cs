@@ -13,8 +13,7 @@ public class tzAdSdkAnd
         {
             return;
         }
-        string typeStr = Convert.ToString(appType);
-        _sdk.Call("initSdk",typeStr,isDebug);
+        _sdk.Call("initSdk",Convert.ToString(appType),isDebug);
     }
    
     //
